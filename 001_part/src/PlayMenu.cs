@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// In-game pause panel for normal stages; hands resume, restart and exit to the SwipeGameController
+/// on the main camera.
+/// </summary>
+public class PlayMenu : MonoBehaviour {
+
+	private SwipeGameController swipeGameController;
+	public Canvas Exitter ;
+
+	// Use this for initialization
+	void Start () {
+		GameObject cameraX = GameObject.FindWithTag ("MainCamera");
+		if (cameraX != null) {
+			swipeGameController = cameraX.GetComponent<SwipeGameController>();
+		}
+		if (cameraX == null) {
+			Debug.Log ("Cannot find 'MainCamera' script");
+		}
+	}
+
+	void LateUpdate()
+	{
+		if (Input.GetKeyUp(KeyCode.Escape))
+		{
+			// Checks the component's enabled state, not whether the canvas object is active as
+			// ShowExitter sets it.
+			if(Exitter.enabled)
+			{Exit(false) ;}
+			else {ShowExitter() ;}
+		}
+	}
+
+	public void Continue () {
+
+		// The panel is destroyed after resume, so each pause makes a new one.
+		swipeGameController.WaitResume();
+		Destroy (this.gameObject);
+	}
+
+	public void Restart () {
+		swipeGameController.Restart();
+	}
+
+	public void ShowExitter () {
+		Exitter.gameObject.SetActive(true) ;
+	}
+	
+	public void Exit(bool yn)
+	{
+		if(yn)
+			swipeGameController.Exit(true) ;
+
+		if(!yn)
+		{Exitter.gameObject.SetActive(false) ;
+		}
+	}
+}

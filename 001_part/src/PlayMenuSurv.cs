@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause panel for time attack; works like PlayMenu but uses SurvGameController.
+/// </summary>
+public class PlayMenuSurv : MonoBehaviour {
+
+	private SurvGameController survGameController;
+	public Canvas Exitter ;
+
+	// Use this for initialization
+	void Start () {
+		GameObject cameraX = GameObject.FindWithTag ("MainCamera");
+		if (cameraX != null) {
+			survGameController = cameraX.GetComponent<SurvGameController>();
+		}
+		if (cameraX == null) {
+			Debug.Log ("Cannot find 'MainCamera' script");
+		}
+	}
+	
+	void LateUpdate()
+	{
+		if (Input.GetKeyUp(KeyCode.Escape))
+		{
+			// Tests enabled, not active; this version's ShowExitter does nothing.
+			if(Exitter.enabled)
+			{Exit(false) ;}
+			else {ShowExitter() ;}
+		}
+	}
+
+	public void Continue () {
+
+		survGameController.WaitResume();
+		Destroy (this.gameObject);
+	}
+
+	public void Restart () {
+		survGameController.Restart();
+	}
+
+	public void ShowExitter () {
+	}
+
+	public void Exit(bool yn)
+	{
+		if(yn)
+			survGameController.Exit(true) ;
+
+		if(!yn)
+		{Exitter.gameObject.SetActive(false) ;
+		}
+	}
+}

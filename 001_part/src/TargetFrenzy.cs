@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Timed survival target that removes itself after 5 seconds.
+/// </summary>
+public class TargetFrenzy : MonoBehaviour {
+	private SurvGameController survGameController;
+	private Transform Rndrr;
+	public Text distance;
+	public Text timeCounter;
+	private float dis;
+	private float dist;
+	public Texture green;
+	private float tme;
+	// Use this for initialization
+	void Start () {
+		GameObject camera = GameObject.FindWithTag ("MainCamera");
+		if (camera != null)
+		{
+			survGameController = camera.GetComponent <SurvGameController>();
+		}
+		if (camera == null)
+		{
+			Debug.Log ("Cannot find 'MainCamera' script");
+		}
+		Rndrr = transform.GetChild(0);
+		dist = transform.position.z;
+		dis = survGameController.spawnPosition.z;
+		// Distance is measured once from the spawn point, since this target is not expected to
+		// move.
+		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
+		tme = 5f;
+	}
+
+	void FixedUpdate () {
+		// Counts down in physics steps so pausing via timeScale also stops the timer.
+		tme -= Time.fixedDeltaTime;
+		if (tme <= 0) {
+			Destroy (gameObject);
+		}
+		timeCounter.text = Mathf.RoundToInt (tme) + "s";
+	}
+
+	void OnTriggerEnter(Collider other){
+
+		if (other.name == "Cube") {
+			StarSmartSurv star = other.GetComponentInParent<StarSmartSurv>();
+			
+			if (other.transform.position.x >transform.position.x + 8F){
+				star.correctT("Right", transform.position.z);
+			}
+			if (other.transform.position.x < transform.position.x - 8F){
+				star.correctT("Left", transform.position.z);
+			}
+			if (other.transform.position.y > transform.position.y + 8F){
+				star.correctT("Up", transform.position.z);
+			}
+			if (other.transform.position.y < transform.position.y - 8F){
+				star.correctT("Down", transform.position.z);
+			}
+		}
+		
+	}
+	
+	public void Hit(){	
+		Rndrr.GetComponent<Renderer> ().material.mainTexture = green;
+	}
+}

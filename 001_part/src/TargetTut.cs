@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Tutorial target; same as the campaign one but with a 9-unit tolerance.
+/// </summary>
+public class TargetTut : MonoBehaviour {
+	private SGCtut sGCtut;
+	private Transform Rndrr;
+	private float dis;
+	public Text distance;
+	private float d;
+	private float dist;
+	public Texture green;
+	private int hit = 1;
+	// Use this for initialization
+	void Start () {
+		GameObject camera = GameObject.FindWithTag ("MainCamera");
+		if (camera != null)
+		{
+			sGCtut = camera.GetComponent <SGCtut>();
+		}
+		if (camera == null)
+		{
+			Debug.Log ("Cannot find 'MainCamera' script");
+		}
+		Rndrr = transform.GetChild(0);
+		dis = sGCtut.transform.position.z;
+		// Key passed to correctT so the predictor knows which target asked.
+		d = transform.position.x + transform.position.y + transform.position.z;
+	}
+
+	void FixedUpdate () {
+		dist = transform.position.z;
+		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
+	}
+
+	void OnTriggerEnter(Collider other){
+		Debug.Log (other.name);
+		if (other.name == "Cube") {
+			Debug.Log (other.transform.localPosition);
+			StarSmart star = other.GetComponentInParent<StarSmart>();
+			if (other.transform.position.x >transform.position.x + 9F){
+				star.correctT("Right", d);
+			}
+			if (other.transform.position.x < transform.position.x - 9F){
+				star.correctT("Left", d);
+			}
+			if (other.transform.position.y > transform.position.y + 9F){
+				star.correctT("Up", d);
+			}
+			if (other.transform.position.y < transform.position.y - 9F){
+				star.correctT("Down", d);
+			}
+			other.gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Counts toward the tutorial only on the first hit.
+	/// </summary>
+	public void Hit(){
+        if (hit == 1) {
+            sGCtut.TargetCounter();
+        }
+        hit = 0;
+		Rndrr.GetComponent<Renderer> ().material.mainTexture = green;
+		transform.FindChild ("Target").FindChild ("Corrector").gameObject.SetActive (false);
+	}
+}
