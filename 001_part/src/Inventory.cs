@@ -134,8 +134,8 @@ public class Inventory : MonoBehaviour {
 			SaveLoad.addCoins((-1)*shuCost[inqu]);
 			updateCoins () ;
 			ShuButtons[inqu].image.color = Color.white ;
-			ChooseShu(inqu) ;
 			purConf.gameObject.SetActive(false);
+			ChooseShu(inqu) ;
 		} 
 		else if (b && coins < shuCost[inqu])
 		{	

@@ -23,7 +23,7 @@ public class PlayMenuSurv : MonoBehaviour {
 	{
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			// Tests enabled, not active; this version's ShowExitter does nothing.
+			// Tests enabled, not active, as PlayMenu does.
 			if(Exitter.enabled)
 			{Exit(false) ;}
 			else {ShowExitter() ;}
@@ -41,6 +41,7 @@ public class PlayMenuSurv : MonoBehaviour {
 	}
 
 	public void ShowExitter () {
+		Exitter.gameObject.SetActive(true) ;
 	}
 
 	public void Exit(bool yn)

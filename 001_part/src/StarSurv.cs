@@ -427,7 +427,7 @@ public class StarSurv: MonoBehaviour {
 		Notif.gameObject.SetActive (false);
 		NotifTwo.gameObject.SetActive (false);
 		Destroy (this);
-		survGameController.StarSpawnHit (Extra, false);
+		survGameController.StarSpawnHit (Extra, true);
 	}
 
 	void playSound (string objct){

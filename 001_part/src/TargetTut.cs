@@ -37,9 +37,9 @@ public class TargetTut : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		Debug.Log (other.name);
-		if (other.name == "Cube") {
+		if (other.name == "Pred") {
 			Debug.Log (other.transform.localPosition);
-			StarSmart star = other.GetComponentInParent<StarSmart>();
+			StarSmartTut star = other.GetComponentInParent<StarSmartTut>();
 			if (other.transform.position.x >transform.position.x + 9F){
 				star.correctT("Right", d);
 			}
