@@ -75,4 +75,63 @@ static class Make {
 		cam.AddComponent<Camera>();
 		return cam;
 	}
+
+	/// <summary>The parts of a star prefab that its script is wired to.</summary>
+	public class StarParts {
+		public GameObject root;
+		public AudioSource looop;
+		public Transform marker;
+		public Image notif;
+		public Image notifTwo;
+		public LineRenderer line;
+		public Mesh[] meshes;
+	}
+
+	/// <summary>
+	/// A star prefab: a body tagged "Player" with its collider and flight sound; children 0 to 2 the
+	/// plain, fire and double models (shrkn, shrknFire, shrknDouble), a trail, the predictor marker
+	/// (named by the script: "Pred" or "Cube"), the score notices and the aiming line.
+	/// </summary>
+	public static StarParts Star(string name, string marker) {
+		StarParts s = new StarParts();
+		s.root = Obj(name);
+		s.root.tag = "Player";
+		s.root.AddComponent<Rigidbody>();
+		Collider(s.root);
+		s.looop = s.root.AddComponent<AudioSource>();
+		foreach (string model in new[] { "shrkn", "shrknFire", "shrknDouble" }) {
+			GameObject m = Obj(model, s.root.transform, model == "shrkn");
+			m.AddComponent<MeshFilter>();
+			m.AddComponent<MeshRenderer>();
+			m.AddComponent<Animator>();
+		}
+		Obj("Trail", s.root.transform).AddComponent<TrailRenderer>();
+		GameObject mark = Obj(marker, s.root.transform, false);
+		Collider(mark);
+		s.marker = mark.transform;
+		s.notif = Image("Notif", s.root.transform, false);
+		s.notifTwo = Image("NotifTwo", s.root.transform, false);
+		s.line = Obj("Line", s.root.transform, false).AddComponent<LineRenderer>();
+		s.meshes = new Mesh[6];
+		for (int i = 0; i < 6; i++)
+			s.meshes[i] = Mesh("Shu" + i);
+		return s;
+	}
+
+	/// <summary>
+	/// A target: the root with a trigger collider (which the predictor marker meets) and the
+	/// distance text; child 0, "Target", is the board whose renderer turns green, holding the zones
+	/// zoneOneNHalf, zoneTwo and zoneOne (two levels below the root) and the Corrector.
+	/// </summary>
+	public static GameObject Target(string name, Transform parent, Vector3 at) {
+		GameObject root = Obj(name, parent, at);
+		Collider(root, true);
+		GameObject board = Obj("Target", root.transform);
+		board.AddComponent<MeshRenderer>();
+		foreach (string zone in new[] { "zoneOneNHalf", "zoneTwo", "zoneOne" })
+			Collider(Obj(zone, board.transform), true);
+		Obj("Corrector", board.transform);
+		Text("Distance", root.transform);
+		return root;
+	}
 }
