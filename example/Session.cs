@@ -29,6 +29,7 @@ public static class Session {
 	/// <summary>Runs one action and returns what the screen shows after it.</summary>
 	public static string Do(string line) {
 		string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		int loads = Host.Loads;
 		float[] n = w.Skip(1).Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0).ToArray();
 		switch (w[0]) {
 		case "press":
@@ -55,6 +56,9 @@ public static class Session {
 		default:
 			throw new ArgumentException("unknown action: " + w[0]);
 		}
+		// A scene loaded at the end of the frame shows once it has started.
+		if (Host.Loads != loads)
+			Host.Frame();
 		return Screen();
 	}
 

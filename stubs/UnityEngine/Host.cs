@@ -32,6 +32,8 @@ namespace UnityEngine {
 		private static float fixedTime;
 
 		internal static int level;
+		/// <summary>How many scenes have been loaded.</summary>
+		public static int Loads { get; private set; }
 		public static bool Quitting { get; internal set; }
 
 		/// <summary>The scene's live objects, children included, in the order they were made.</summary>
@@ -64,7 +66,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			objects.Clear(); kept.Clear(); doomed.Clear(); invokes.Clear();
 			sceneIndex.Clear(); scenes.Clear(); sceneNames.Clear(); resources.Clear();
-			pendingLevel = null; building = false; fixedTime = 0; Quitting = false;
+			pendingLevel = null; building = false; fixedTime = 0; Quitting = false; Loads = 0;
 			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0;
 			Input.Clear();
 			PlayerPrefs.Open(null);
@@ -235,6 +237,7 @@ namespace UnityEngine {
 						Remove(t);
 				invokes.RemoveAll(s => s.target.gameObject.destroyed);
 				level = index;
+				Loads++;
 				building = true;
 				try {
 					scenes[index]();
