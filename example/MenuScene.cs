@@ -72,8 +72,8 @@ static class MenuScene {
 		inv.ShuButtons = new Button[6];
 		inv.ShuImages = new Sprite[6];
 		for (int i = 0; i < 6; i++) {
-			inv.ShuButtons[i] = Make.Button("Shu" + i, canvas);
 			inv.ShuImages[i] = Make.Sprite("Shu" + i);
+			inv.ShuButtons[i] = Make.Button("Shu" + i, canvas, inv.ShuImages[i]);
 		}
 		inv.Chosen = Make.Image("Chosen", canvas);
 		inv.coinTXT = Make.Text("shopCoins", canvas);

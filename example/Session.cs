@@ -127,7 +127,7 @@ public static class Session {
 		Host.Frame();
 	}
 
-	/// <summary>The scene, the canvases on screen, the texts shown and the buttons' looks.</summary>
+	/// <summary>The scene, the canvases on screen, the texts and images shown and the buttons' looks.</summary>
 	public static string Screen() {
 		if (Host.Quitting)
 			return "quit";
@@ -135,8 +135,10 @@ public static class Session {
 		IEnumerable<string> canvases = shown.Where(g => g.GetComponent<Canvas>() != null).Select(g => g.name);
 		IEnumerable<string> texts = shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != "").Select(t => t.name + "=" + t.text.Replace("\n", " "));
 		IEnumerable<string> buttons = shown.Select(g => g.GetComponent<Button>()).Where(b => b != null && b.image.sprite != null).Select(Look);
+		IEnumerable<string> images = shown.Where(g => g.GetComponent<Button>() == null && g.transform.parent?.GetComponent<Button>() == null)
+			.Select(g => g.GetComponent<Image>()).Where(i => i != null && i.enabled && i.sprite != null).Select(i => i.name + "=" + i.sprite.name);
 		return "scene " + Application.loadedLevelName + " | canvases: " + string.Join(", ", canvases)
-			+ "\n  texts: " + string.Join(", ", texts) + "\n  buttons: " + string.Join(" ", buttons);
+			+ "\n  texts: " + string.Join(", ", texts) + "\n  images: " + string.Join(", ", images) + "\n  buttons: " + string.Join(" ", buttons);
 	}
 
 	static string Look(Button b) {

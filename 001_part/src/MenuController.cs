@@ -197,7 +197,7 @@ public class MenuController : MonoBehaviour {
 				{	NotifCloser NPx = inv.SpMsgCanv.gameObject.GetComponent<NotifCloser>() ;
 					NPx.CloseThis() ;
 				}
-				returnToPlayMent() ;}
+				else returnToPlayMent() ;}
 			else if(PlayCanvas.isActiveAndEnabled)
 			{returnToFirstMent() ;}
 			else if(TutorialCanvas.isActiveAndEnabled)

@@ -64,6 +64,8 @@ namespace UnityEngine {
 
 		/// <summary>Forgets every object, scene, prefab, input and setting: a fresh engine.</summary>
 		public static void Reset() {
+			foreach (GameObject g in objects.ToList())
+				Remove(g);
 			objects.Clear(); kept.Clear(); doomed.Clear(); invokes.Clear();
 			sceneIndex.Clear(); scenes.Clear(); sceneNames.Clear(); resources.Clear();
 			pendingLevel = null; building = false; fixedTime = 0; Quitting = false; Loads = 0;
