@@ -1,0 +1,108 @@
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : Play {
+
+	const string Star = "StarSmartTut(Clone)";
+
+	/// <summary>Waits for the next star to be ready, throws it and reports it meeting ZONE.</summary>
+	string Hit(string zone, string throwing = "swipe 640 100 640 300") {
+		return Do("wait 1.2", throwing, "contact " + Star + " " + zone);
+	}
+
+	static Vector3 Velocity() {
+		return Get<Rigidbody>(Star).velocity;
+	}
+
+	[Fact]
+	public void ChooseStagePlaysTheAimTutorialsWithTheirHintsThenTheStage() {
+		Do("press MenuController gotoSettings", "press MenuController Control 0", "escape", "press MenuController gotoPlayMenu", "press MenuController gotoLevel1");
+		Assert.Contains("scene VillageTut_2touch1", Do("press MenuController ChooseStage 1"));
+		Do("wait 0.5");
+		Assert.Contains("Touch=", Do("swipe 700 360 300 360"));
+		Assert.Contains("Moved=", Do("swipe 700 360 900 360 300 360"));
+		Assert.Contains("Touch2=", Do("aim 300 360 300 360 900 200 950 250"));
+		Assert.Contains("End=", Do("aim 700 300 800 400"));
+		Assert.Equal(2f, Velocity().x, 3);
+		Assert.Equal(120f, Velocity().z, 3);
+		Assert.Contains("scene VillageTut_2touch2", Do("contact " + Star + " Target1/zoneOne"));
+		Hit("Target1/zoneTwo", "aim 700 300 800 400");
+		Assert.Contains("scene Village1", Hit("Target2/zoneOneNHalf", "aim 700 300 900 450"));
+
+		Reload();
+		Do("press MenuController gotoLevel1");
+		Assert.Contains("scene Village1", Do("press MenuController ChooseStage 1"));
+	}
+
+	[Fact]
+	public void PlayTutorialEndsOnTheTutorialListWithTheNextOpen() {
+		Do("press MenuController gotoPlayMenu", "press MenuController gotoTutorial");
+		Assert.Contains("scene VillageTut_Swipe1", Do("press MenuController PlayTutorial 2"));
+		Assert.Contains("scene VillageTut_Swipe2", Hit("Target1/zoneOne"));
+		Hit("Target2/zoneTwo");
+		Hit("Target1/zoneOne");
+		string menu = Do("wait 0.1");
+		Assert.Contains("scene MainMenu | canvases: TutorialCanvas", menu);
+		Assert.Contains("VillageTut_Swipe2(Open)", menu);
+		Assert.Equal(0, SaveLoad.getReturn());
+	}
+
+	[Fact]
+	public void SwipeThrowsRespawnAfterABoundaryMissAndSmartControlSteers() {
+		SaveLoad.SmartControl(true);
+		Do("press MenuController gotoLevel1");
+		Assert.Contains("scene VillageTut_Swipe1", Do("press MenuController ChooseStage 1"));
+		Do("wait 0.5");
+		Assert.Contains("End=", Do("swipe 640 100 740 300"));
+		Assert.Equal(1f, Velocity().x, 3);
+		Assert.Equal(120f, Velocity().z, 3);
+		GameObject missed = Obj(Star);
+		Do("contact " + Star + " Boundry");
+		Assert.True(missed == null);
+		Assert.Equal(new Vector3(0, -3, 10), Obj(Star).transform.position);
+		Hit("Target1/zoneOne");
+
+		// Target2 stands up to the right: a straight throw's marker passes it on the left and below.
+		Do("wait 0.5", "swipe 640 200 640 300", "wait 0.1", "contact Pred Target2", "wait 0.1");
+		Assert.True(Velocity().x > 0);
+	}
+
+	[Fact]
+	public void WithoutSmartControlTheMarkerDoesNotSteer() {
+		Do("press MenuController ChooseStage 1");
+		Hit("Target1/zoneOne");
+		Do("wait 0.5", "swipe 640 200 640 300", "wait 0.1", "contact Pred Target2", "wait 0.1");
+		Assert.Equal(0f, Velocity().x);
+	}
+
+	[Fact]
+	public void EachTargetCountsOnceAndTheTutorialNeedsThemAll() {
+		Do("press MenuController ChooseStage 1");
+		Hit("Target1/zoneOne");
+		Assert.Contains("scene VillageTut_Swipe2", Hit("Target1/zoneOne"));
+		Assert.Contains("scene VillageTut_Swipe2", Hit("Target1/zoneTwo"));
+		Assert.Contains("scene Village1", Hit("Target2/zoneOne"));
+		Assert.True(SaveLoad.GetPassed("VillageTut_Swipe2"));
+	}
+
+	[Fact]
+	public void TheMenuSavesWhereTheSecondTutorialGoesOn() {
+		// Locked, or of the other scheme, a tutorial does not start.
+		Do("press MenuController gotoTutorial");
+		Assert.Contains("scene MainMenu", Do("press MenuController PlayTutorial 3"));
+		Assert.Contains("scene MainMenu", Do("press MenuController PlayTutorial 0"));
+
+		Do("escape", "press MenuController gotoLevel1", "press MenuController ChooseStage 1");
+		Assert.Equal("Village1", SaveLoad.getLevelName());
+		Hit("Target1/zoneOne");
+
+		// Once the first is passed, the second can be played alone; it goes back to the list.
+		Reload();
+		Do("press MenuController gotoTutorial");
+		Assert.Contains("scene VillageTut_Swipe2", Do("press MenuController PlayTutorial 3"));
+		Assert.Equal("MainMenu", SaveLoad.getLevelName());
+		Hit("Target1/zoneOne");
+		Hit("Target2/zoneOne");
+		Assert.Contains("canvases: TutorialCanvas", Do("wait 0.1"));
+	}
+}
