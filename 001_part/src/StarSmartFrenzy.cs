@@ -474,7 +474,7 @@ public class StarSmartFrenzy : MonoBehaviour
             Star.isKinematic = true;
             thrown = false;
 
-            TargetSurv yo = other.GetComponentInParent<TargetSurv>();
+            TargetFrenzy yo = other.GetComponentInParent<TargetFrenzy>();
             yo.Hit();
 
             if (doubled)
@@ -524,7 +524,7 @@ public class StarSmartFrenzy : MonoBehaviour
             Star.isKinematic = true;
             thrown = false;
 
-            TargetSurv yo = other.GetComponentInParent<TargetSurv>();
+            TargetFrenzy yo = other.GetComponentInParent<TargetFrenzy>();
             yo.Hit();
 
             if (doubled)
@@ -573,7 +573,7 @@ public class StarSmartFrenzy : MonoBehaviour
             Star.isKinematic = true;
             thrown = false;
 
-            TargetSurv yo = other.GetComponentInParent<TargetSurv>();
+            TargetFrenzy yo = other.GetComponentInParent<TargetFrenzy>();
             yo.Hit();
 
             if (doubled)

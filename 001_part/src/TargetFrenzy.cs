@@ -45,7 +45,7 @@ public class TargetFrenzy : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 
 		if (other.name == "Cube") {
-			StarSmartSurv star = other.GetComponentInParent<StarSmartSurv>();
+			StarSmartFrenzy star = other.GetComponentInParent<StarSmartFrenzy>();
 			
 			if (other.transform.position.x >transform.position.x + 8F){
 				star.correctT("Right", transform.position.z);
