@@ -18,8 +18,10 @@ using UnityEngine.UI;
 /// </summary>
 public static class Session {
 
-	public static void Start(string prefsFile) {
+	/// <summary>timeAttack picks the star that scene 1 holds: StarSmartSurv, StarSurv or Frenzy.</summary>
+	public static void Start(string prefsFile, string timeAttack = "StarSmartSurv") {
 		Host.Reset();
+		TimeAttackScene.Variant = timeAttack;
 		Host.PrefsFile = prefsFile;
 		Scenes.Register();
 		Host.Load(0);
@@ -128,7 +130,7 @@ public static class Session {
 		if (Host.Quitting)
 			return "quit";
 		List<GameObject> shown = Host.Objects.Where(g => g.activeInHierarchy).ToList();
-		IEnumerable<string> canvases = shown.Where(g => g.GetComponent<Canvas>() != null).Select(g => g.name);
+		IEnumerable<string> canvases = shown.Where(g => g.GetComponent<Canvas>() != null).Select(g => g.name + (g.GetComponent<Image>() is Image i && i.sprite != null ? "(" + i.sprite.name + ")" : ""));
 		IEnumerable<string> texts = shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != "").Select(t => t.name + "=" + t.text.Replace("\n", " "));
 		IEnumerable<string> buttons = shown.Select(g => g.GetComponent<Button>()).Where(b => b != null && b.image.sprite != null).Select(Look);
 		return "scene " + Application.loadedLevelName + " | canvases: " + string.Join(", ", canvases)
