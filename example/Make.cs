@@ -76,46 +76,45 @@ static class Make {
 		return cam;
 	}
 
-	/// <summary>The parts of a star prefab that its script is wired to.</summary>
-	public class StarParts {
-		public GameObject root;
-		public AudioSource looop;
-		public Transform marker;
-		public Image notif;
-		public Image notifTwo;
-		public LineRenderer line;
-		public Mesh[] meshes;
-	}
-
 	/// <summary>
-	/// A star prefab: a body tagged "Player" with its collider and flight sound; children 0 to 2 the
-	/// plain, fire and double models (shrkn, shrknFire, shrknDouble), a trail, the predictor marker
-	/// (named by the script: "Pred" or "Cube"), the score notices and the aiming line.
+	/// A star prefab with its script T: a body tagged "Player" with its collider and flight sound;
+	/// children 0 to 2 the plain, fire and double models (shrkn, shrknFire, shrknDouble), a trail,
+	/// the predictor marker (named by the script: "Pred" or "Cube"), the score notices and the
+	/// aiming line. The script's fields for these, its meshes and its art are wired by name.
 	/// </summary>
-	public static StarParts Star(string name, string marker) {
-		StarParts s = new StarParts();
-		s.root = Obj(name);
-		s.root.tag = "Player";
-		s.root.AddComponent<Rigidbody>();
-		Collider(s.root);
-		s.looop = s.root.AddComponent<AudioSource>();
+	public static T Star<T>(string name, string marker) where T : MonoBehaviour, new() {
+		GameObject root = Obj(name);
+		root.tag = "Player";
+		root.AddComponent<Rigidbody>();
+		Collider(root);
+		T star = root.AddComponent<T>();
+		Set(star, "Looop", root.AddComponent<AudioSource>());
 		foreach (string model in new[] { "shrkn", "shrknFire", "shrknDouble" }) {
-			GameObject m = Obj(model, s.root.transform, model == "shrkn");
+			GameObject m = Obj(model, root.transform, model == "shrkn");
 			m.AddComponent<MeshFilter>();
 			m.AddComponent<MeshRenderer>();
 			m.AddComponent<Animator>();
 		}
-		Obj("Trail", s.root.transform).AddComponent<TrailRenderer>();
-		GameObject mark = Obj(marker, s.root.transform, false);
-		Collider(mark);
-		s.marker = mark.transform;
-		s.notif = Image("Notif", s.root.transform, false);
-		s.notifTwo = Image("NotifTwo", s.root.transform, false);
-		s.line = Obj("Line", s.root.transform, false).AddComponent<LineRenderer>();
-		s.meshes = new Mesh[6];
+		Obj("Trail", root.transform).AddComponent<TrailRenderer>();
+		Collider(Obj(marker, root.transform, false));
+		Set(star, "Notif", Image("Notif", root.transform, false));
+		Set(star, "NotifTwo", Image("NotifTwo", root.transform, false));
+		Set(star, "lr", Obj("Line", root.transform, false).AddComponent<LineRenderer>());
+		Mesh[] meshes = new Mesh[6];
 		for (int i = 0; i < 6; i++)
-			s.meshes[i] = Mesh("Shu" + i);
-		return s;
+			meshes[i] = Mesh("Shu" + i);
+		Set(star, "ShuMesh", meshes);
+		foreach (string art in new[] { "Dbl", "OnenHlf", "One", "plusOne", "minusOne" })
+			Set(star, art, Sprite(art));
+		foreach (string clip in new[] { "trgtHt", "otherHt", "waterHit", "throwOne", "throwTwo" })
+			Set(star, clip, Clip(clip));
+		return star;
+	}
+
+	static void Set(MonoBehaviour script, string field, object value) {
+		System.Reflection.FieldInfo f = script.GetType().GetField(field);
+		if (f != null)
+			f.SetValue(script, value);
 	}
 
 	/// <summary>

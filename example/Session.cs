@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The player's side: one action a line, each followed by what the screen shows.
-///   press OBJECT METHOD [ARG]      a button that calls METHOD on a script of OBJECT
+///   press OBJECT METHOD [ARG]      a button (or toggle) that calls METHOD on a script of OBJECT or the camera
 ///   swipe X Y [X Y ...]            one finger through the given screen points (one point: a tap)
 ///   aim X1 Y1 X2 Y2 [SX1 SY1 SX2 SY2]  the aiming finger dragged, a second finger's spin, release
 ///   escape                         the Escape key
@@ -81,8 +81,13 @@ public static class Session {
 		return i < 0;
 	}
 
+	/// <summary>A press on a toggle flips it, as a click does; the method is found on the pressed
+	/// object's scripts, then on the camera's, where the scenes' buttons send their calls.</summary>
 	static void Press(GameObject go, string method, string arg) {
-		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) {
+		Toggle toggle = go.GetComponent<Toggle>();
+		if (toggle != null)
+			toggle.isOn = !toggle.isOn;
+		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>().Concat(GameObject.FindWithTag("MainCamera").GetComponents<MonoBehaviour>())) {
 			MethodInfo m = b.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
 			if (m == null)
 				continue;
@@ -134,7 +139,7 @@ public static class Session {
 		if (Host.Quitting)
 			return "quit";
 		List<GameObject> shown = Host.Objects.Where(g => g.activeInHierarchy).ToList();
-		IEnumerable<string> canvases = shown.Where(g => g.GetComponent<Canvas>() != null).Select(g => g.name + (g.GetComponent<Image>() is Image i && i.sprite != null ? "(" + i.sprite.name + ")" : ""));
+		IEnumerable<string> canvases = shown.Where(g => g.GetComponent<Canvas>() != null).Select(g => g.name);
 		IEnumerable<string> texts = shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != "").Select(t => t.name + "=" + t.text.Replace("\n", " "));
 		IEnumerable<string> buttons = shown.Select(g => g.GetComponent<Button>()).Where(b => b != null && b.image.sprite != null).Select(Look);
 		IEnumerable<string> images = shown.Where(g => g.GetComponent<Button>() == null && g.transform.parent?.GetComponent<Button>() == null)

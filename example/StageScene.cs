@@ -97,32 +97,19 @@ static class StageScene {
 	/// spin tiers X2, X2.4 and X3 with xspin and yspin 4.
 	/// </summary>
 	static GameObject StarSmart() {
-		Make.StarParts p = Make.Star("StarSmart", "Pred");
-		StarSmart s = Wire<StarSmart>(p);
-		s.ShuMesh = p.meshes;
-		s.lr = p.line;
-		return Host.Prefab(p.root);
+		StarSmart s = Make.Star<StarSmart>("StarSmart", "Pred");
+		s.xspin = 4f;
+		s.yspin = 4f;
+		s.Ffactor = 1f;
+		return Host.Prefab(s.gameObject);
 	}
 
 	static GameObject Star4() {
-		Make.StarParts p = Make.Star("Star4", "Cube");
-		Wire<Star4>(p);
-		return Host.Prefab(p.root);
-	}
-
-	/// <summary>The fields StarSmart and Star4 share: sounds, score notices, spin and force.</summary>
-	static T Wire<T>(Make.StarParts p) where T : MonoBehaviour, new() {
-		T s = p.root.AddComponent<T>();
-		foreach (string clip in new[] { "trgtHt", "otherHt", "waterHit", "throwOne", "throwTwo" })
-			typeof(T).GetField(clip).SetValue(s, Make.Clip(clip));
-		foreach (string sprite in new[] { "Dbl", "OnenHlf", "One" })
-			typeof(T).GetField(sprite).SetValue(s, Make.Sprite(sprite));
-		typeof(T).GetField("Looop").SetValue(s, p.looop);
-		typeof(T).GetField("Notif").SetValue(s, p.notif);
-		typeof(T).GetField("xspin").SetValue(s, 4f);
-		typeof(T).GetField("yspin").SetValue(s, 4f);
-		typeof(T).GetField("Ffactor").SetValue(s, 1f);
-		return s;
+		Star4 s = Make.Star<Star4>("Star4", "Cube");
+		s.xspin = 4f;
+		s.yspin = 4f;
+		s.Ffactor = 1f;
+		return Host.Prefab(s.gameObject);
 	}
 
 	static void Target(string name, Vector3 at) {

@@ -61,29 +61,8 @@ static class TimeAttackScene {
 			t.green = Make.Texture("green");
 		}
 		game.target = Host.Prefab(target);
-		game.star = Host.Prefab(Star(Variant == "StarSurv" ? "StarSurvival" : frenzy ? "StarSmartFrenzy" : "StarSmartSurvival"));
-	}
-
-	/// <summary>The star prefab with its script's public fields wired by name.</summary>
-	static GameObject Star(string name) {
-		Make.StarParts s = Make.Star(name, "Cube");
-		MonoBehaviour star = name == "StarSurvival" ? s.root.AddComponent<StarSurv>() : name == "StarSmartFrenzy" ? s.root.AddComponent<StarSmartFrenzy>() : (MonoBehaviour)s.root.AddComponent<StarSmartSurv>();
-		// The score notices are small canvases of their own, so the screen shows them.
-		s.notif.gameObject.AddComponent<Canvas>();
-		s.notifTwo.gameObject.AddComponent<Canvas>();
-		object[] fields = { "Looop", s.looop, "Notif", s.notif, "NotifTwo", s.notifTwo, "lr", s.line, "ShuMesh", s.meshes };
-		for (int i = 0; i < fields.Length; i += 2)
-			Set(star, (string)fields[i], fields[i + 1]);
-		foreach (string art in new[] { "Dbl", "OnenHlf", "One", "plusOne", "minusOne" })
-			Set(star, art, Make.Sprite(art));
-		foreach (string clip in new[] { "trgtHt", "otherHt", "waterHit", "throwOne", "throwTwo" })
-			Set(star, clip, Make.Clip(clip));
-		return s.root;
-	}
-
-	static void Set(MonoBehaviour script, string field, object value) {
-		System.Reflection.FieldInfo f = script.GetType().GetField(field);
-		if (f != null)
-			f.SetValue(script, value);
+		MonoBehaviour star = Variant == "StarSurv" ? Make.Star<StarSurv>("StarSurvival", "Cube")
+			: frenzy ? (MonoBehaviour)Make.Star<StarSmartFrenzy>("StarSmartFrenzy", "Cube") : Make.Star<StarSmartSurv>("StarSmartSurvival", "Cube");
+		game.star = Host.Prefab(star.gameObject);
 	}
 }

@@ -40,26 +40,13 @@ static class TutorialScene {
 		return hints.transform;
 	}
 
-	/// <summary>The star prefab, with the campaign's throw numbers.</summary>
+	/// <summary>The star prefab, with the throw numbers the game's other stars declare.</summary>
 	static GameObject Star() {
-		Make.StarParts parts = Make.Star("StarSmartTut", "Pred");
-		StarSmartTut star = parts.root.AddComponent<StarSmartTut>();
-		star.ShuMesh = parts.meshes;
-		star.Looop = parts.looop;
-		star.Notif = parts.notif;
-		star.lr = parts.line;
+		StarSmartTut star = Make.Star<StarSmartTut>("StarSmartTut", "Pred");
 		star.xspin = 0.12f;
 		star.yspin = 0.08f;
 		star.Ffactor = 0.2f;
 		star.distance = 100f;
-		star.trgtHt = Make.Clip("targetHit");
-		star.otherHt = Make.Clip("otherHit");
-		star.waterHit = Make.Clip("waterHit");
-		star.throwOne = Make.Clip("throwOne");
-		star.throwTwo = Make.Clip("throwTwo");
-		star.Dbl = Make.Sprite("Dbl");
-		star.OnenHlf = Make.Sprite("OnenHlf");
-		star.One = Make.Sprite("One");
-		return Host.Prefab(parts.root);
+		return Host.Prefab(star.gameObject);
 	}
 }

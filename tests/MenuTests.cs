@@ -61,9 +61,11 @@ public class MenuTests : Play {
 		Assert.False(SaveLoad.isALenabled());
 		Assert.False(Shown("SCCover"));
 		Assert.Equal(Color.white, Get<Button>("TwoTouch").image.color);
-		Get<Toggle>("SCToggle").isOn = true;
-		Do("press MenuController SmartControl");
+		Do("press SCToggle SmartControl");
 		Assert.True(SaveLoad.isSCenabled());
+		Assert.Equal(Color.green, Get<Toggle>("SCToggle").image.color);
+		Do("press SCToggle SmartControl");
+		Assert.False(SaveLoad.isSCenabled());
 	}
 
 	[Fact]

@@ -34,13 +34,13 @@ public class TimeAttackTests : Play {
 		Do(Throw);
 		string s = Do("contact " + Star + " TargetSurv(Clone)/zoneTwo");
 		Assert.Contains("Zone=+20 X2", s);
-		Assert.Contains("NotifTwo(plusOne)", s);
+		Assert.Contains("NotifTwo=plusOne", s);
 		Assert.Contains("Shuriken=5", Do("wait 0.8"));
 		GameObject next = Obj("TargetSurv(Clone)");
 		Assert.True(first == null && next != null);
 		Assert.Equal(Mathf.RoundToInt(next.transform.position.z / 10) + "m", Text("TargetSurv(Clone)/Distance"));
 		Do("wait 0.4", Throw);
-		Assert.Contains("NotifTwo(minusOne)", Do("contact " + Star + " Boundry"));
+		Assert.Contains("NotifTwo=minusOne", Do("contact " + Star + " Boundry"));
 		s = Do("wait 0.8");
 		Assert.Contains("Shuriken=4", s);
 		Assert.Contains("Score=20", s);

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// What the stage controllers on the main camera share: the star on the launcher, the spin bonus
-/// texts, pause and resume, restart and leaving for the menu.
+/// What the stage controllers on the main camera share: the star on the launcher and the stars
+/// left, the spin bonus texts, pause and resume, restart and leaving for the menu.
 /// </summary>
 public class ShuController : MonoBehaviour {
 
@@ -12,11 +12,32 @@ public class ShuController : MonoBehaviour {
 	public Text bonusTXT;
 	public Text bonusFactorTXT;
 	public GameObject playMenu;
+	public int shuriken;
+	public Text shuTXT;
 
 	protected GameObject current;
+	protected bool over;
 
 	protected void Spawn() {
 		current = Instantiate(star, spawnPosition, Quaternion.identity) as GameObject;
+	}
+
+	/// <summary>
+	/// Stars left to throw, counting the one on the launcher.
+	/// </summary>
+	public int CheckShu() {
+		return shuriken;
+	}
+
+	/// <summary>
+	/// The thrown star is spent and the next one comes; false when none are left.
+	/// </summary>
+	protected bool NextStar() {
+		shuriken--;
+		shuTXT.text = "" + shuriken;
+		if (shuriken > 0)
+			Spawn();
+		return shuriken > 0;
 	}
 
 	public bool CheckSC() {

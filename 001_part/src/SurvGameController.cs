@@ -10,16 +10,13 @@ public class SurvGameController : ShuController {
 	public GameObject target;
 	public Vector3 targetMin;
 	public Vector3 targetMax;
-	public int shuriken;
 	public Text scoreTXT;
 	public Text zoneTXT;
-	public Text shuTXT;
 	public GameObject endPanel;
 	public Text finalScoreTXT;
 
 	private GameObject currentTarget;
 	private int score;
-	private bool over;
 
 	void Start () {
 		Time.timeScale = 1;
@@ -40,23 +37,16 @@ public class SurvGameController : ShuController {
 		currentTarget = Instantiate(target, at, Quaternion.identity) as GameObject;
 	}
 
-	public int CheckShu() {
-		return shuriken;
-	}
-
+	/// <summary>
+	/// The next star; when none are left the run ends and its score goes to the coins.
+	/// </summary>
 	public void StarSpawn() {
-		if (over)
+		if (over || NextStar())
 			return;
-		shuriken--;
-		shuTXT.text = "" + shuriken;
-		if (shuriken > 0) {
-			Spawn();
-		} else {
-			over = true;
-			SaveLoad.addCoins(score);
-			finalScoreTXT.text = "" + score;
-			endPanel.SetActive(true);
-		}
+		over = true;
+		SaveLoad.addCoins(score);
+		finalScoreTXT.text = "" + score;
+		endPanel.SetActive(true);
 	}
 
 	public void StarReSpawn() {

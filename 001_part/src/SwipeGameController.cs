@@ -8,10 +8,8 @@ using UnityEngine.UI;
 /// </summary>
 public class SwipeGameController : ShuController {
 
-	public int shuriken;
 	public int targets;
 	public Text scoreTXT;
-	public Text shuTXT;
 	public GameObject stageFin;
 	public GameObject stageLost;
 	public Canvas Exitter;
@@ -20,7 +18,6 @@ public class SwipeGameController : ShuController {
 	private int score;
 	private int hits;
 	private int goldenStars;
-	private bool over;
 
 	void Start () {
 		Time.timeScale = 1;
@@ -29,20 +26,10 @@ public class SwipeGameController : ShuController {
 	}
 
 	/// <summary>
-	/// Stars left to throw, counting the one on the launcher.
+	/// The next star, or the stage is lost when none are left and targets remain.
 	/// </summary>
-	public int CheckShu() {
-		return shuriken;
-	}
-
 	public void StarSpawn() {
-		if (over)
-			return;
-		shuriken--;
-		shuTXT.text = "" + shuriken;
-		if (shuriken > 0)
-			Spawn();
-		else if (hits < targets)
+		if (!over && !NextStar() && hits < targets)
 			PersonHit();
 	}
 
