@@ -103,4 +103,28 @@ public class ShopTests : Play {
 		Assert.Same(music, Host.Objects.Single(g => g.name == "Music"));
 		Assert.True(music.GetComponent<AudioSource>().isPlaying);
 	}
+
+	void EnterVillage1() {
+		SaveLoad.SetPassed("VillageTut_Swipe2");
+		Do("press MenuController ChooseStage 1");
+	}
+
+	[Fact]
+	public void LowTexturesHideGrassAndSwapTreesForTheirLowModel() {
+		EnterVillage1();
+		Assert.True(Shown("Grass"));
+		Assert.NotNull(Get<MeshRenderer>("Tree"));
+		SaveLoad.setTxtureLmt(1);
+		Do("press GameController Restart");
+		Assert.False(Shown("Grass"));
+		Assert.Null(Get<MeshRenderer>("Tree"));
+		Assert.True(Shown("LowTree"));
+	}
+
+	[Fact]
+	public void TorqueSpinsItsBodyOnceAtStart() {
+		EnterVillage1();
+		Do("wait 1");
+		Assert.Equal(new Vector3(0, 0, 2), Get<Rigidbody>("Windmill").angularVelocity);
+	}
 }
