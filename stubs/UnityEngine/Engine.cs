@@ -22,7 +22,6 @@ namespace UnityEngine {
 
 	public static class SleepTimeout {
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class QualitySettings {
@@ -77,10 +76,6 @@ namespace UnityEngine {
 		public static void SetString(string key, string value) {
 			values[key] = value;
 			Save();
-		}
-
-		public static bool HasKey(string key) {
-			return values.ContainsKey(key);
 		}
 
 		public static void DeleteAll() {

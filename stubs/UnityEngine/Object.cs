@@ -26,10 +26,6 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object {
-			return (T)Instantiate((Object)original);
-		}
-
 		public static void Destroy(Object obj) {
 			Host.Destroy(obj);
 		}

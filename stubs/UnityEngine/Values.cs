@@ -9,8 +9,6 @@ namespace UnityEngine {
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
@@ -71,8 +69,6 @@ namespace UnityEngine {
 
 	public static class Random {
 		private static System.Random random = new System.Random();
-
-		public static void InitState(int seed) { random = new System.Random(seed); }
 
 		/// <summary>The upper bound is left out.</summary>
 		public static int Range(int min, int max) { return random.Next(min, max); }
