@@ -17,7 +17,6 @@ static class MenuScene {
 		MenuController menu = cam.AddComponent<MenuController>();
 		cam.name = "MenuController";
 		menu.ButtonClick = Make.Clip("click");
-		menu.BGM = cam.AddComponent<AudioSource>();
 		foreach (string s in new[] { "Chosen", "nonChosen", "MusicOn", "MusicOff", "GreenTick", "Locked", "Open", "zeroStars", "oneStar", "twoStars", "threeStars" })
 			typeof(MenuController).GetField(s).SetValue(menu, Make.Sprite(s));
 

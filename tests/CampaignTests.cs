@@ -168,11 +168,23 @@ public class CampaignTests : Play {
 	}
 
 	[Fact]
-	public void Star4SwipesScoresByZoneAndRespawnsAfterABoundaryMiss() {
+	public void EscapeOnThePausePanelShowsThenClosesItsExitDialog() {
+		Enter();
+		Do("press GameController Pause");
+		Assert.Contains("canvases: HUD, PlayMenu(Clone), Exitter\n", Do("escape"));
+		Assert.Contains("canvases: HUD, PlayMenu(Clone)\n", Do("escape"));
+	}
+
+	[Fact]
+	public void Star4SwipesScoresByZoneRespawnsAfterABoundaryMissAndWinsWhenAllTargetsAreHit() {
 		Do("press FirstMenu getLevelOne", "press Level1(Clone) ChooseStage 1", "wait 0.1");
 		Assert.Contains("High Spin X2.4", Do("swipe 640 100 640 300 790 500", "wait 0.2"));
 		Assert.Contains("scoreTXT=33", Do("contact Star4(Clone) Target1/zoneOneNHalf", "wait 1.6"));
+		Assert.Equal("green", Get<MeshRenderer>("Target1/Target").material.mainTexture.name);
 		Assert.Contains("shuTXT=1", Do(Straight, "contact Star4(Clone) Boundry"));
+		Assert.Contains("canvases: HUD, StageFin", Do("wait 0.5", Straight, "contact Star4(Clone) Target2/zoneOne", "wait 1.6"));
+		Assert.True(SaveLoad.GetPassed("a1"));
+		Assert.Equal(43, SaveLoad.getCoins());
 	}
 
 	[Fact]

@@ -79,13 +79,14 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void MusicTurnedOffStaysOffAfterAReload() {
-		Assert.True(Get<AudioSource>("MenuController").isPlaying);
+		AudioSource music = Get<AudioSource>("Music");
+		Assert.True(music.isPlaying);
 		Assert.Contains("musTogg(MusicOff)", Do("press MenuController musicToggle"));
-		Assert.False(Get<AudioSource>("MenuController").isPlaying);
+		Assert.False(music.isPlaying);
 		Reload();
-		Assert.False(Get<AudioSource>("MenuController").isPlaying);
+		Assert.False(music.isPlaying);
 		Do("press MenuController musicToggle");
-		Assert.True(SaveLoad.getMusicTogg());
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]

@@ -104,6 +104,8 @@ public class TimeAttackTests : Play {
 		Do(Throw, "contact " + Star + " TargetSurv(Clone)/zoneOne", "press SurvGameController Pause");
 		Assert.Contains("texts: Score=0", Do("press PlayMenuSurv(Clone) Restart"));
 		Do("press SurvGameController Pause");
+		Assert.Contains("PlayMenuSurv(Clone), Exitter", Do("escape"));
+		Assert.DoesNotContain("Exitter", Do("escape"));
 		Assert.Contains("Exitter", Do("press PlayMenuSurv(Clone) ShowExitter"));
 		Assert.Contains("scene MainMenu | canvases: PlayCanvas", Do("press PlayMenuSurv(Clone) Exit true", "wait 0.02"));
 	}

@@ -38,10 +38,7 @@ public class TutorialTests : Play {
 	public void PlayTutorialEndsOnTheTutorialListWithTheNextOpen() {
 		Do("press MenuController gotoPlayMenu", "press MenuController gotoTutorial");
 		Assert.Contains("scene VillageTut_Swipe1", Do("press MenuController PlayTutorial 2"));
-		Assert.Contains("scene VillageTut_Swipe2", Hit("Target1/zoneOne"));
-		Hit("Target2/zoneTwo");
-		Hit("Target1/zoneOne");
-		string menu = Do("wait 0.1");
+		string menu = Hit("Target1/zoneOne");
 		Assert.Contains("scene MainMenu | canvases: TutorialCanvas", menu);
 		Assert.Contains("VillageTut_Swipe2(Open)", menu);
 		Assert.Equal(0, SaveLoad.getReturn());

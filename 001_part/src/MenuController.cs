@@ -146,6 +146,7 @@ public class MenuController : MonoBehaviour {
 
 
  
+		BGM = MUS.GetInstance().music ;
 		CheckMusic() ;
 
 		if (SaveLoad.getWorlNew(1)) {

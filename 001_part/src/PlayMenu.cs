@@ -24,9 +24,7 @@ public class PlayMenu : MonoBehaviour {
 	{
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			// Checks the component's enabled state, not whether the canvas object is active as
-			// ShowExitter sets it.
-			if(Exitter.enabled)
+			if(Exitter.isActiveAndEnabled)
 			{Exit(false) ;}
 			else {ShowExitter() ;}
 		}

@@ -23,8 +23,7 @@ public class PlayMenuSurv : MonoBehaviour {
 	{
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			// Tests enabled, not active, as PlayMenu does.
-			if(Exitter.enabled)
+			if(Exitter.isActiveAndEnabled)
 			{Exit(false) ;}
 			else {ShowExitter() ;}
 		}

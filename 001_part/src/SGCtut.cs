@@ -35,8 +35,8 @@ public class SGCtut : ShuController {
 	}
 
 	/// <summary>
-	/// The first tutorial of a pair goes on to the second; the second goes on to the level the
-	/// menu saved: a stage, or the menu's tutorial list.
+	/// Started from the menu's tutorial list, a passed tutorial goes back to the list. On the way
+	/// to a stage, the first tutorial of a pair goes on to the second, and the second to the stage.
 	/// </summary>
 	public void TargetCounter() {
 		hits++;
@@ -44,13 +44,11 @@ public class SGCtut : ShuController {
 			return;
 		string tut = Application.loadedLevelName;
 		SaveLoad.SetPassed(tut);
-		if (tut.EndsWith("1")) {
-			Application.LoadLevel(tut.Substring(0, tut.Length - 1) + "2");
-		} else {
-			string level = SaveLoad.getLevelName();
-			if (level == menuLevel)
-				SaveLoad.setReturn(100);
-			Application.LoadLevel(level);
-		}
+		string level = SaveLoad.getLevelName();
+		if (level == menuLevel)
+			SaveLoad.setReturn(100);
+		else if (tut.EndsWith("1"))
+			level = tut.Substring(0, tut.Length - 1) + "2";
+		Application.LoadLevel(level);
 	}
 }

@@ -244,6 +244,8 @@ public class Star4 : MonoBehaviour
             Debug.Log(other.name);
             Star.isKinematic = true;
             thrown = false;
+            Target target = other.GetComponentInParent<Target>();
+            target.Hit();
             Debug.Log("Spin Bonus = " + spinBonus);
             #region 
             if (doubled)
@@ -288,6 +290,8 @@ public class Star4 : MonoBehaviour
             Debug.Log(other.name);
             Star.isKinematic = true;
             thrown = false;
+            Target target = other.GetComponentInParent<Target>();
+            target.Hit();
             Debug.Log("Spin Bonus = " + spinBonus);
             if (doubled)    //Delete the animation used
             {
@@ -323,6 +327,8 @@ public class Star4 : MonoBehaviour
             Debug.Log(other.name);
             Star.isKinematic = true;
             thrown = false;
+            Target target = other.GetComponentInParent<Target>();
+            target.Hit();
             Debug.Log("Spin Bonus = " + spinBonus);
             if (doubled)
             {
