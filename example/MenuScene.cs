@@ -20,10 +20,12 @@ static class MenuScene {
 		foreach (string s in new[] { "Chosen", "nonChosen", "MusicOn", "MusicOff", "GreenTick", "Locked", "Open", "zeroStars", "oneStar", "twoStars", "threeStars" })
 			typeof(MenuController).GetField(s).SetValue(menu, Make.Sprite(s));
 
+		// One coin display over the menu's canvases, which MenuController and Inventory both write.
+		menu.coinTXT = Make.Text("coinTXT", Make.Canvas("Coins", true).transform);
+		Make.Text("coinShadow", menu.coinTXT.transform).gameObject.AddComponent<TXTRepeater>();
+
 		menu.FirstMenu = Make.Canvas("FirstMenu", true);
 		menu.FirstMenu.gameObject.AddComponent<FirstMenu>();
-		menu.coinTXT = Make.Text("coinTXT", menu.FirstMenu.transform);
-		Make.Text("coinShadow", menu.coinTXT.transform).gameObject.AddComponent<TXTRepeater>();
 		menu.GStarTxt = Make.Text("GStarTxt", menu.FirstMenu.transform);
 		menu.musTogg = Make.Button("musTogg", menu.FirstMenu.transform);
 
@@ -34,11 +36,11 @@ static class MenuScene {
 
 		menu.Level1 = Make.Canvas("Level1", false);
 		menu.level = new Button[25];
+		// Stage 1 is always playable, so its button starts open.
 		for (int k = 1; k <= 24; k++) {
-			menu.level[k] = Make.Button("Village" + k, menu.Level1.transform, menu.Locked);
+			menu.level[k] = Make.Button("Village" + k, menu.Level1.transform, k == 1 ? menu.Open : menu.Locked);
 			Make.Image("Stars", menu.level[k].transform, false);
 		}
-		menu.level[0] = menu.level[1];
 
 		menu.TutorialCanvas = Make.Canvas("TutorialCanvas", false);
 		menu.TutLevels = new Button[4];
@@ -55,7 +57,9 @@ static class MenuScene {
 		menu.SCToggle.image = toggle.AddComponent<Image>();
 
 		menu.inventory = Make.Canvas("Inventory", false);
-		Shop(menu.inventory.gameObject.AddComponent<Inventory>(), menu.inventory.transform);
+		Inventory inv = menu.inventory.gameObject.AddComponent<Inventory>();
+		inv.coinTXT = menu.coinTXT;
+		Shop(inv, menu.inventory.transform);
 
 		menu.Loading = Make.Canvas("Loading", false);
 		menu.Resetter = Make.Canvas("Resetter", false);
@@ -75,7 +79,6 @@ static class MenuScene {
 			inv.ShuButtons[i] = Make.Button("Shu" + i, canvas, inv.ShuImages[i]);
 		}
 		inv.Chosen = Make.Image("Chosen", canvas);
-		inv.coinTXT = Make.Text("shopCoins", canvas);
 		inv.purConf = Make.Canvas("purConf", false);
 		inv.purCost = Make.Text("purCost", inv.purConf.transform);
 		inv.purDisp = Make.Image("purDisp", inv.purConf.transform);

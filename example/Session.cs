@@ -98,8 +98,8 @@ public static class Session {
 		throw new ArgumentException("no " + method + " on " + go.name);
 	}
 
-	static Touch Finger(int id, float x, float y, TouchPhase phase) {
-		return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
+	static Touch Finger(float x, float y, TouchPhase phase) {
+		return new Touch { position = new Vector2(x, y), phase = phase };
 	}
 
 	/// <summary>Four finger samples between each two given points.</summary>
@@ -110,27 +110,27 @@ public static class Session {
 				at.Add(new Vector2(p[i - 2] + (p[i] - p[i - 2]) * s / 4, p[i - 1] + (p[i + 1] - p[i - 1]) * s / 4));
 		for (int i = 0; i < at.Count; i++) {
 			TouchPhase phase = i == 0 ? TouchPhase.Began : i == at.Count - 1 ? TouchPhase.Ended : TouchPhase.Moved;
-			Host.Touches(Finger(0, at[i].x, at[i].y, phase));
+			Host.Touches(Finger(at[i].x, at[i].y, phase));
 			Host.Frame();
 		}
 		if (at.Count == 1) {
-			Host.Touches(Finger(0, at[0].x, at[0].y, TouchPhase.Ended));
+			Host.Touches(Finger(at[0].x, at[0].y, TouchPhase.Ended));
 			Host.Frame();
 		}
 	}
 
 	static void Aim(float[] p) {
-		Host.Touches(Finger(0, p[0], p[1], TouchPhase.Began));
+		Host.Touches(Finger(p[0], p[1], TouchPhase.Began));
 		Host.Frame();
-		Host.Touches(Finger(0, p[2], p[3], TouchPhase.Moved));
+		Host.Touches(Finger(p[2], p[3], TouchPhase.Moved));
 		Host.Frame();
 		if (p.Length >= 8) {
-			Host.Touches(Finger(0, p[2], p[3], TouchPhase.Stationary), Finger(1, p[4], p[5], TouchPhase.Began));
+			Host.Touches(Finger(p[2], p[3], TouchPhase.Stationary), Finger(p[4], p[5], TouchPhase.Began));
 			Host.Frame();
-			Host.Touches(Finger(0, p[2], p[3], TouchPhase.Stationary), Finger(1, p[6], p[7], TouchPhase.Moved));
+			Host.Touches(Finger(p[2], p[3], TouchPhase.Stationary), Finger(p[6], p[7], TouchPhase.Moved));
 			Host.Frame();
 		}
-		Host.Touches(Finger(0, p[2], p[3], TouchPhase.Ended));
+		Host.Touches(Finger(p[2], p[3], TouchPhase.Ended));
 		Host.Frame();
 	}
 

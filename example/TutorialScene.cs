@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The tutorials (build indices 26 to 29): SGCtut, the StarSmartTut prefab and TargetTut targets.
-/// The first of each pair has one target straight ahead, the second also one up to the right.
+/// The first of each pair has one target straight ahead, the second also one up to the right; a
+/// Tree and Water to miss on, as the stages have.
 /// </summary>
 static class TutorialScene {
 
@@ -26,6 +27,8 @@ static class TutorialScene {
 			script.green = green;
 		}
 		Make.Collider(Make.Obj("Boundry"));
+		Make.Collider(Make.Obj("Tree", null, new Vector3(40, 0, 180)));
+		Make.Collider(Make.Obj("Water", null, new Vector3(0, -30, 120)), true);
 	}
 
 	/// <summary>The hint for each step of a throw, shown by SGCtut.Situation.</summary>
@@ -33,7 +36,7 @@ static class TutorialScene {
 		Canvas hints = Make.Canvas("Hints", true);
 		Make.Text("Touch", hints.transform).text = "Drag to aim";
 		Make.Text("Moved", hints.transform).text = "Let go to throw";
-		Make.Text("End", hints.transform).text = "Touch again for the next star";
+		Make.Text("End", hints.transform).text = "The next star comes after a hit or a miss";
 		Make.Text("Touch2", hints.transform).text = "Move the second finger to curve";
 		foreach (Transform hint in hints.transform)
 			hint.gameObject.SetActive(false);

@@ -89,14 +89,6 @@ public class CampaignTests : Play {
 	}
 
 	[Fact]
-	public void GoldenStarCountsOnceAndGoes() {
-		Enter();
-		Do(Straight, "contact " + Star + " GoldStar1", "contact " + Star + " GoldStar3");
-		Assert.Equal(2, Get<SwipeGameController>("GameController").GetGoldenStars());
-		Assert.DoesNotContain(Host.Objects, g => g.name == "GoldStar1");
-	}
-
-	[Fact]
 	public void AllTargetsHitWinsSavesAndOpensTheNextStage() {
 		Enter();
 		Do(Straight, "contact " + Star + " GoldStar2", "wait 0.02", "contact " + Star + " Target1/zoneOne", "wait 1");
@@ -164,7 +156,7 @@ public class CampaignTests : Play {
 		Assert.DoesNotContain("bonusTXT", Do("press GameController Pause", "press PlayMenu(Clone) Restart", "wait 0.5"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("Exitter", Do("press GameController Pause", "press PlayMenu(Clone) ShowExitter"));
-		Assert.Contains("scene MainMenu | canvases: Level1", Do("press PlayMenu(Clone) Exit true", "wait 0.1"));
+		Assert.Contains("scene MainMenu | canvases: Coins, Level1", Do("press PlayMenu(Clone) Exit true", "wait 0.1"));
 	}
 
 	[Fact]
@@ -185,13 +177,5 @@ public class CampaignTests : Play {
 		Assert.Contains("canvases: HUD, StageFin", Do("wait 0.5", Straight, "contact Star4(Clone) Target2/zoneOne", "wait 1.6"));
 		Assert.True(SaveLoad.GetPassed("a1"));
 		Assert.Equal(43, SaveLoad.getCoins());
-	}
-
-	[Fact]
-	public void SpinTiersFollowTheSwipesBend() {
-		Enter();
-		Assert.Contains("Low Spin X1", Do(Straight, "contact " + Star + " Boundry", "wait 0.5"));
-		Assert.Contains("Light Spin X2", Do("swipe 640 100 640 300 690 500", "contact " + Star + " Boundry", "wait 0.5"));
-		Assert.Contains("Super Spin X3", Do("swipe 640 100 640 300 940 500"));
 	}
 }

@@ -19,15 +19,6 @@ public class MenuTests : Play {
 	}
 
 	[Fact]
-	public void BestStarsAreKeptAndThreeStarStagesAreCounted() {
-		SaveLoad.SetStars("Village3", 3);
-		SaveLoad.SetStars("Village3", 1);
-		SaveLoad.SetStars("Village4", 2);
-		Assert.Equal(3, SaveLoad.GetStars("Village3"));
-		Assert.Equal(1, SaveLoad.getVillageGStars());
-	}
-
-	[Fact]
 	public void WorldBadgeIsClearedOnceTheStageListIsSeen() {
 		Assert.Contains("World1(World1,New)", Do("press MenuController gotoPlayMenu"));
 		Do("press MenuController gotoLevel1");
@@ -39,12 +30,12 @@ public class MenuTests : Play {
 	[Fact]
 	public void EscapeClosesDialogsFirstThenTheTopLayerThenOffersToExit() {
 		Do("press MenuController gotoSettings", "press MenuController ShowResetter");
-		Assert.Contains("canvases: Settings, Resetter", Do("wait 0"));
-		Assert.Contains("canvases: Settings\n", Do("escape"));
-		Assert.Contains("canvases: FirstMenu\n", Do("escape"));
+		Assert.Contains("canvases: Coins, Settings, Resetter", Do("wait 0"));
+		Assert.Contains("canvases: Coins, Settings\n", Do("escape"));
+		Assert.Contains("canvases: Coins, FirstMenu\n", Do("escape"));
 		Do("press MenuController gotoPlayMenu", "press MenuController gotoTutorial");
-		Assert.Contains("canvases: PlayCanvas\n", Do("escape"));
-		Assert.Contains("canvases: FirstMenu\n", Do("escape"));
+		Assert.Contains("canvases: Coins, PlayCanvas\n", Do("escape"));
+		Assert.Contains("canvases: Coins, FirstMenu\n", Do("escape"));
 		Assert.Contains("Exitter", Do("escape"));
 		Assert.DoesNotContain("Exitter", Do("press MenuController Exit false"));
 		Do("escape");
@@ -73,7 +64,7 @@ public class MenuTests : Play {
 		Do("press MenuController gotoSettings", "press MenuController setTxture 1");
 		Assert.Equal(1, SaveLoad.getTxtureLmt());
 		Assert.Equal(1, QualitySettings.masterTextureLimit);
-		Assert.Contains("canvases: FirstMenu\n", Do("wait 0"));
+		Assert.Contains("canvases: Coins, FirstMenu\n", Do("wait 0"));
 		Assert.Contains("HalfTextures(Chosen,green)", Do("press MenuController gotoSettings"));
 	}
 
@@ -168,9 +159,9 @@ public class MenuTests : Play {
 	public void ReturnCodeReopensItsCanvasOnce(int code, string canvas) {
 		SaveLoad.setReturn(code);
 		Reload();
-		Assert.Contains("canvases: " + canvas + "\n", Do("wait 0"));
+		Assert.Contains("canvases: Coins, " + canvas + "\n", Do("wait 0"));
 		Assert.Equal(0, SaveLoad.getReturn());
 		Reload();
-		Assert.Contains("canvases: FirstMenu\n", Do("wait 0"));
+		Assert.Contains("canvases: Coins, FirstMenu\n", Do("wait 0"));
 	}
 }

@@ -31,11 +31,12 @@ public class ShopTests : Play {
 		Assert.Contains("purDisp=Shu1", screen);
 		screen = Do("press Inventory doPurchase true");
 		Assert.DoesNotContain("purConf", screen);
-		Assert.Contains("shopCoins=200", screen);
+		Assert.Contains("coinTXT=200", screen);
 		Assert.Contains("Chosen=Shu1", screen);
 		Assert.True(SaveLoad.getUnlockedShu(1));
 		Assert.Equal(200, SaveLoad.getCoins());
 		Assert.Equal(1, SaveLoad.getShuChoice());
+		Assert.Contains("coinTXT=200, coinShadow=200", Do("press MenuController returnToFirstMent"));
 	}
 
 	[Fact]
@@ -69,9 +70,9 @@ public class ShopTests : Play {
 		Assert.Contains("Chosen=Shu0", screen);
 		Do("press Inventory ChooseShu 1");
 		screen = Do("escape");
-		Assert.Contains("canvases: Inventory\n", screen);
+		Assert.Contains("canvases: Coins, Inventory\n", screen);
 		Do("press Inventory ChooseShu 2");
-		Assert.Contains("canvases: Inventory\n", Do("press MenuController gotoSettings"));
+		Assert.Contains("canvases: Coins, Inventory\n", Do("press MenuController gotoSettings"));
 	}
 
 	[Fact]
@@ -107,6 +108,16 @@ public class ShopTests : Play {
 	void EnterVillage1() {
 		SaveLoad.SetPassed("VillageTut_Swipe2");
 		Do("press MenuController ChooseStage 1");
+	}
+
+	[Fact]
+	public void TheCharacterChosenInTheShopIsTheStagesStar() {
+		SaveLoad.UnlockShu(4);
+		Reload();
+		Shop("press Inventory ChooseShu 4");
+		EnterVillage1();
+		Do("wait 0.1");
+		Assert.Equal("Shu4", Get<MeshFilter>("StarSmart(Clone)/shrkn").mesh.name);
 	}
 
 	[Fact]

@@ -81,7 +81,7 @@ public class TimeAttackTests : Play {
 		Assert.Contains("FinalScore=25", s);
 		Assert.Equal(25, SaveLoad.getCoins());
 		Assert.DoesNotContain(Stars(), g => g.GetComponent<StarSmartSurv>() != null);
-		Assert.Contains("scene MainMenu | canvases: PlayCanvas", Do("press SurvGameController Exit true", "wait 0.02"));
+		Assert.Contains("scene MainMenu | canvases: Coins, PlayCanvas", Do("press SurvGameController Exit true", "wait 0.02"));
 	}
 
 	[Fact]
@@ -107,7 +107,7 @@ public class TimeAttackTests : Play {
 		Assert.Contains("PlayMenuSurv(Clone), Exitter", Do("escape"));
 		Assert.DoesNotContain("Exitter", Do("escape"));
 		Assert.Contains("Exitter", Do("press PlayMenuSurv(Clone) ShowExitter"));
-		Assert.Contains("scene MainMenu | canvases: PlayCanvas", Do("press PlayMenuSurv(Clone) Exit true", "wait 0.02"));
+		Assert.Contains("scene MainMenu | canvases: Coins, PlayCanvas", Do("press PlayMenuSurv(Clone) Exit true", "wait 0.02"));
 	}
 
 	[Fact]

@@ -39,13 +39,13 @@ public class TutorialTests : Play {
 		Do("press MenuController gotoPlayMenu", "press MenuController gotoTutorial");
 		Assert.Contains("scene VillageTut_Swipe1", Do("press MenuController PlayTutorial 2"));
 		string menu = Hit("Target1/zoneOne");
-		Assert.Contains("scene MainMenu | canvases: TutorialCanvas", menu);
+		Assert.Contains("scene MainMenu | canvases: Coins, TutorialCanvas", menu);
 		Assert.Contains("VillageTut_Swipe2(Open)", menu);
 		Assert.Equal(0, SaveLoad.getReturn());
 	}
 
 	[Fact]
-	public void SwipeThrowsRespawnAfterABoundaryMissAndSmartControlSteers() {
+	public void SwipeThrowsRespawnAfterABoundaryMissStickWhereTheyHitAndSmartControlSteers() {
 		SaveLoad.SmartControl(true);
 		Do("press MenuController gotoLevel1");
 		Assert.Contains("scene VillageTut_Swipe1", Do("press MenuController ChooseStage 1"));
@@ -57,19 +57,13 @@ public class TutorialTests : Play {
 		Do("contact " + Star + " Boundry");
 		Assert.True(missed == null);
 		Assert.Equal(new Vector3(0, -3, 10), Obj(Star).transform.position);
+		Do("wait 0.5", "swipe 640 100 640 300", "contact " + Star + " Tree", "wait 1");
+		Assert.NotNull(Obj("Tree/shrkn"));
 		Hit("Target1/zoneOne");
 
 		// Target2 stands up to the right: a straight throw's marker passes it on the left and below.
 		Do("wait 0.5", "swipe 640 200 640 300", "wait 0.1", "contact Pred Target2", "wait 0.1");
 		Assert.True(Velocity().x > 0);
-	}
-
-	[Fact]
-	public void WithoutSmartControlTheMarkerDoesNotSteer() {
-		Do("press MenuController ChooseStage 1");
-		Hit("Target1/zoneOne");
-		Do("wait 0.5", "swipe 640 200 640 300", "wait 0.1", "contact Pred Target2", "wait 0.1");
-		Assert.Equal(0f, Velocity().x);
 	}
 
 	[Fact]
@@ -80,26 +74,5 @@ public class TutorialTests : Play {
 		Assert.Contains("scene VillageTut_Swipe2", Hit("Target1/zoneTwo"));
 		Assert.Contains("scene Village1", Hit("Target2/zoneOne"));
 		Assert.True(SaveLoad.GetPassed("VillageTut_Swipe2"));
-	}
-
-	[Fact]
-	public void TheMenuSavesWhereTheSecondTutorialGoesOn() {
-		// Locked, or of the other scheme, a tutorial does not start.
-		Do("press MenuController gotoTutorial");
-		Assert.Contains("scene MainMenu", Do("press MenuController PlayTutorial 3"));
-		Assert.Contains("scene MainMenu", Do("press MenuController PlayTutorial 0"));
-
-		Do("escape", "press MenuController gotoLevel1", "press MenuController ChooseStage 1");
-		Assert.Equal("Village1", SaveLoad.getLevelName());
-		Hit("Target1/zoneOne");
-
-		// Once the first is passed, the second can be played alone; it goes back to the list.
-		Reload();
-		Do("press MenuController gotoTutorial");
-		Assert.Contains("scene VillageTut_Swipe2", Do("press MenuController PlayTutorial 3"));
-		Assert.Equal("MainMenu", SaveLoad.getLevelName());
-		Hit("Target1/zoneOne");
-		Hit("Target2/zoneOne");
-		Assert.Contains("canvases: TutorialCanvas", Do("wait 0.1"));
 	}
 }

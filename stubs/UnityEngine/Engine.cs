@@ -95,12 +95,11 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}

@@ -59,10 +59,6 @@ namespace UnityEngine {
 		public override int GetHashCode() {
 			return base.GetHashCode();
 		}
-
-		public override string ToString() {
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object {
@@ -79,8 +75,6 @@ namespace UnityEngine {
 			components.Add(transform);
 			Host.Add(this);
 		}
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return active; } }
 
@@ -157,10 +151,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-
-		public void SendMessage(string methodName, object value = null) {
-			gameObject.SendMessage(methodName, value);
-		}
 	}
 
 	public class Behaviour : Component {
@@ -191,8 +181,6 @@ namespace UnityEngine {
 			get { return (parentTransform == null ? Vector3.zero : parentTransform.position) + localPosition; }
 			set { localPosition = value - (parentTransform == null ? Vector3.zero : parentTransform.position); }
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		// Keeps the world position, as the engine does.
 		public void SetParent(Transform newParent) {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse, VelocityChange }
 
 	public class Rigidbody : Component {
 		public bool isKinematic;
@@ -40,13 +40,11 @@ namespace UnityEngine {
 	public class Collision {
 		public Collider collider;
 		public Transform transform;
-		public GameObject gameObject;
 		public ContactPoint[] contacts;
 
 		internal Collision(Collider self, Collider other) {
 			collider = other;
 			transform = other.transform;
-			gameObject = other.gameObject;
 			contacts = new[] { new ContactPoint { thisCollider = self, otherCollider = other } };
 		}
 	}
