@@ -36,12 +36,18 @@ public class CampaignTests : Play {
 	[Fact]
 	public void AimWithTheGuideLineSpinWithASecondFingerEdgeCancels() {
 		Enter(aim: true);
-		Assert.DoesNotContain("bonusFactorTXT", Do("aim 900 300 1275 300"));
+		Assert.DoesNotContain("bonusFactorTXT", Do("aim 900 300 1275 300", "swipe 900 300"));
 		Assert.Equal(0f, Get<Rigidbody>(Star).velocity.z);
 		Assert.Contains("bonusFactorTXT=High Spin X2.4", Do("aim 900 300 1000 400 300 300 500 300"));
 		Assert.Equal(120f, Get<Rigidbody>(Star).velocity.z);
 		Assert.Equal(7, Get<LineRenderer>(Star + "/Line").positions.Length);
 		Assert.False(Obj(Star + "/Line").activeSelf);
+	}
+
+	[Fact]
+	public void ASwipeOf300SamplesThrowsAtOnceEndingAtItsLastSample() {
+		Enter();
+		Assert.Contains("bonusFactorTXT=Low Spin X1", Do(LongSwipe));
 	}
 
 	[Fact]
@@ -127,7 +133,9 @@ public class CampaignTests : Play {
 	[Fact]
 	public void BoundaryMissRespawnsOtherSurfaceLeavesTheStarStuck() {
 		Enter();
-		Assert.Contains("shuTXT=2", Do(Straight, "contact " + Star + " Boundry"));
+		Do(Straight, "contact " + Star + "/Pred Boundry");
+		Assert.False(Get<Rigidbody>(Star).isKinematic);
+		Assert.Contains("shuTXT=2", Do("contact " + Star + " Boundry"));
 		Assert.Single(Host.Objects, g => g.name == Star);
 		Assert.Contains("shuTXT=1", Do("wait 0.5", Straight, "contact " + Star + " Tree", "wait 1"));
 		Assert.NotNull(Obj("Tree/shrkn"));
@@ -177,5 +185,12 @@ public class CampaignTests : Play {
 		Assert.Contains("canvases: HUD, StageFin", Do("wait 0.5", Straight, "contact Star4(Clone) Target2/zoneOne", "wait 1.6"));
 		Assert.True(SaveLoad.GetPassed("a1"));
 		Assert.Equal(43, SaveLoad.getCoins());
+	}
+
+	[Fact]
+	public void Star4KeepsItsSpinThroughSwipesInFlightAndEndsA300SampleSwipeAtItsLastSample() {
+		Do("press FirstMenu getLevelOne", "press Level1(Clone) ChooseStage 1", "wait 0.1");
+		Assert.Contains("High Spin X2.4", Do("swipe 640 100 640 300 790 500", Straight));
+		Assert.Contains("Low Spin X1", Do("contact Star4(Clone) Boundry", LongSwipe));
 	}
 }

@@ -11,6 +11,9 @@ using Xunit;
 /// </summary>
 public abstract class Play {
 
+	/// <summary>A straight swipe up of 301 samples: the 300th throws at once.</summary>
+	protected static readonly string LongSwipe = "swipe " + string.Join(" ", Enumerable.Range(0, 76).Select(i => "640 " + (100 + 2 * i)));
+
 	protected Play() {
 		Session.Start(null);
 	}

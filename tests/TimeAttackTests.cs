@@ -85,6 +85,15 @@ public class TimeAttackTests : Play {
 	}
 
 	[Fact]
+	public void AnAimDraggedIntoTheLeftHalfAndLiftedThereIsCancelled() {
+		Enter(setting: "AL");
+		Do("swipe 900 360 300 360");
+		Assert.False(Obj(Star + "/Line").activeSelf);
+		Assert.DoesNotContain("BonusFactor", Do("swipe 900 360"));
+		Assert.Contains("BonusFactor=Low Spin X1", Do("aim 900 360 1000 400"));
+	}
+
+	[Fact]
 	public void TheCubePassingATargetOffCentreSteersTheStar() {
 		Enter(setting: "SC");
 		Do("swipe 0 360 1280 360", "wait 0.18");
@@ -117,6 +126,13 @@ public class TimeAttackTests : Play {
 		Assert.Contains("Zone=+10 X1", Do("contact StarSurvival(Clone) TargetSurv(Clone)/zoneOne"));
 		Assert.Contains("Shuriken=4", Do("wait 1.6"));
 		Assert.Single(Stars("StarSurvival(Clone)"));
+	}
+
+	[Fact]
+	public void TheSwipeOnlyStarKeepsItsSpinThroughSwipesInFlightAndThrowsAt300Samples() {
+		Enter("StarSurv");
+		Assert.Contains("BonusFactor=Light Spin X2", Do("swipe 0 100 1280 300 0 500", Throw));
+		Assert.Contains("BonusFactor=Low Spin X1", Do("contact StarSurvival(Clone) Boundry", "wait 1.6", LongSwipe));
 	}
 
 	[Fact]

@@ -20,7 +20,12 @@ public class TutorialTests : Play {
 		Assert.Contains("scene VillageTut_2touch1", Do("press MenuController ChooseStage 1"));
 		Do("wait 0.5");
 		Assert.Contains("Touch=", Do("swipe 700 360 300 360"));
-		Assert.Contains("Moved=", Do("swipe 700 360 900 360 300 360"));
+		Host.Touches(new Touch { position = new Vector2(900, 360), phase = TouchPhase.Began });
+		Host.Frame();
+		Host.Touches(new Touch { position = new Vector2(950, 360), phase = TouchPhase.Moved });
+		Assert.Contains("Moved=", Do("wait 0.02"));
+		Do("swipe 950 360 300 360", "swipe 900 360", "aim 700 300 1275 300", "swipe 700 300");
+		Assert.Equal(0f, Velocity().z);
 		Assert.Contains("Touch2=", Do("aim 300 360 300 360 900 200 950 250"));
 		Assert.Contains("End=", Do("aim 700 300 800 400"));
 		Assert.Equal(2f, Velocity().x, 3);
@@ -59,7 +64,9 @@ public class TutorialTests : Play {
 		Assert.Equal(new Vector3(0, -3, 10), Obj(Star).transform.position);
 		Do("wait 0.5", "swipe 640 100 640 300", "contact " + Star + " Tree", "wait 1");
 		Assert.NotNull(Obj("Tree/shrkn"));
-		Hit("Target1/zoneOne");
+		Do("wait 1.2", "swipe 640 100 640 300", "contact " + Star + "/Pred Boundry");
+		Assert.False(Get<Rigidbody>(Star).isKinematic);
+		Assert.Contains("scene VillageTut_Swipe2", Do("contact " + Star + " Target1/zoneOne"));
 
 		// Target2 stands up to the right: a straight throw's marker passes it on the left and below.
 		Do("wait 0.5", "swipe 640 200 640 300", "wait 0.1", "contact Pred Target2", "wait 0.1");

@@ -46,15 +46,14 @@ public class Star4 : MonoBehaviour
         Star = GetComponent<Rigidbody>();
         anim1 = transform.GetChild(0).gameObject.GetComponent<Animator>();
         
-        // Holds up to 301 samples, so a swipe capped at 300 moves still has a slot for the sample
-        // at index 300.
+        // Holds up to 301 samples; a swipe is capped at 300.
         touchPos = new Vector2[301];
     }
 
     // Update is called once per frame
     void Update()
     {
-		if(Input.touchCount >= 1 && !isCanceled && !paused)
+		if(Input.touchCount >= 1 && !isCanceled && !paused && !moved)
 		{
 			Touch touch = Input.GetTouch(0);
 			switch(touch.phase)
@@ -68,11 +67,12 @@ public class Star4 : MonoBehaviour
 				case TouchPhase.Moved:
 					touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,10));
 					counter++;
-					// A very long swipe throws immediately at 300 samples. isCanceled then ignores
-					// the rest of the touch until it ends.
+					// A very long swipe throws immediately at 300 samples, its last one the end.
+					// isCanceled then ignores the rest of the touch.
 					if(counter >= 300 && !isCanceled)
 					{
 						isCanceled = true;
+						counter--;
 						CalculateRoute();
 					}
 					break;
@@ -221,6 +221,7 @@ public class Star4 : MonoBehaviour
             {
                 if (!hit)  //to make sure these will happen only once if the star hits two objects at the same time. 
                 {
+                    hit = true;
                     Looop.Stop();
                     playSound("Other");
                     Invoke("Spawn", 1.5f);

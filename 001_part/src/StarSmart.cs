@@ -149,10 +149,11 @@ public class StarSmart : MonoBehaviour {
     					counter ++;
 
     					// touchPos holds 300 entries and the release writes touchPos[counter], so
-    					// the route is forced once 300 samples are taken. The cancel flag then
-    					// stops the release from launching a second time.
+    					// the route is forced once 300 samples are taken, the last one its end. The
+    					// cancel flag then stops the release from launching a second time.
     					if (counter >= 300 && !isCanceled) {
                             isCanceled = true;
+                            counter--;
                             CalculateRoute();
                         }
     					break;
@@ -187,7 +188,8 @@ public class StarSmart : MonoBehaviour {
         } else if (Input.touchCount >= 1 && AL && readytwo) {
             Touch touchAL = Input.GetTouch(0);
             if (Time.timeScale > 0f) {
-                if (touchAL.position.x > Screen.width / 2 && !thrown) {
+                // Once it has moved, the aiming finger is followed into the left half too.
+                if ((touchAL.position.x > Screen.width / 2 || ready) && !thrown) {
                     switch (touchAL.phase) {
                         case TouchPhase.Began:
 
@@ -234,6 +236,7 @@ public class StarSmart : MonoBehaviour {
 
                             } else {
                                 isCanceled = false;
+                                ready = false;
                             }
 
                             lr.gameObject.SetActive(false);
@@ -427,6 +430,11 @@ public class StarSmart : MonoBehaviour {
 
 	void OnCollisionEnter(Collision coll) {
 
+        // The prediction marker's own contacts are not the star's.
+        if (coll.contacts[0].thisCollider.name == "Pred") {
+            return;
+        }
+
         // Any contact stops the star and removes its collider, so only the first collision is
         // handled.
         Star.isKinematic = true;
@@ -476,6 +484,7 @@ public class StarSmart : MonoBehaviour {
 
         } else if (!hit && coll.contacts[0].thisCollider.name != "Pred") {
 
+            hit = true;
             Looop.Stop();
 
             playSound("Other");

@@ -123,11 +123,13 @@ public class StarSmartFrenzy : MonoBehaviour
                     case TouchPhase.Moved:
                         touchPos[counter] = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                         counter++;
-                        // A swipe of 300 samples is thrown at once. isCanceled then keeps the
-                        // outer check false, so no more samples are written for this touch.
+                        // A swipe of 300 samples is thrown at once, ending at the last of them.
+                        // isCanceled then keeps the outer check false, so no more samples are
+                        // written for this touch.
                         if (counter >= 300 && !isCanceled)
                         {
                             isCanceled = true;
+                            counter--;
                             CalculateRoute();
                         }
                         break;
@@ -163,7 +165,8 @@ public class StarSmartFrenzy : MonoBehaviour
         else if (Input.touchCount >= 1 && AL && readytwo)
         {
             Touch touch = Input.GetTouch(0);
-            if (Time.timeScale > 0 && touch.position.x > Screen.width / 2 && !thrown)
+            // Once it has moved, the aiming finger is followed into the left half too.
+            if (Time.timeScale > 0 && (touch.position.x > Screen.width / 2 || ready) && !thrown)
             {
                 
                 switch (touch.phase)
@@ -204,6 +207,7 @@ public class StarSmartFrenzy : MonoBehaviour
                         else
                         {
                             isCanceled = false;
+                            ready = false;
                         }
                         lr.gameObject.SetActive(false);
                         break;
@@ -392,6 +396,12 @@ public class StarSmartFrenzy : MonoBehaviour
 
     void OnCollisionEnter(Collision coll)
     {
+        // The guide cube's own contacts are not the star's.
+        if (coll.contacts[0].thisCollider.name == "Cube")
+        {
+            return;
+        }
+
         // Freezes the star and removes its collider first so no further contacts or triggers score
         // or penalise it.
         Star.isKinematic = true;
@@ -447,6 +457,7 @@ public class StarSmartFrenzy : MonoBehaviour
                 // from also showing a miss.
                 if (!hit)
                 {
+                    hit = true;
                     Looop.Stop();
                     playSound("Other");
                     NotifTwo.sprite = minusOne;

@@ -98,9 +98,9 @@ public class StarSmartSurv : MonoBehaviour {
 					touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (tOne.position.x, tOne.position.y, 10f));
 					counter++;
 					// touchPos holds 301 slots and counter stops at 300 here, so the write on
-					// release at index counter stays in range.
+					// release at index counter stays in range. A capped swipe ends at its last sample.
 					if (counter >= 300 && !isCanceled) 
-					{isCanceled = true;CalculateRoute();}
+					{isCanceled = true;counter--;CalculateRoute();}
 					break;
 				case TouchPhase.Ended:
 					// Needs more than three samples so that begin, midpoint and end are distinct
@@ -126,7 +126,8 @@ public class StarSmartSurv : MonoBehaviour {
 		else if (Input.touchCount >= 1 && AL && readytwo && !thrown)
 		{
 			Touch tOne = Input.GetTouch (0);
-			if (Time.timeScale > 0 && tOne.position.x > Screen.width / 2 && !thrown) {
+			// Once it has moved, the aiming finger is followed into the left half too.
+			if (Time.timeScale > 0 && (tOne.position.x > Screen.width / 2 || ready) && !thrown) {
 				switch (tOne.phase) {
 				case TouchPhase.Began:
 					fingerOneBeg = Camera.main.ScreenToWorldPoint (new Vector3 (tOne.position.x, tOne.position.y, 10f));
@@ -153,7 +154,7 @@ public class StarSmartSurv : MonoBehaviour {
 					{	cube.gameObject.SetActive(false);					
 						CalculateSpin();
 					}
-					else{isCanceled = false;}
+					else{isCanceled = false;ready = false;}
 					lr.gameObject.SetActive(false);
 					break;
 				}
@@ -294,6 +295,9 @@ public class StarSmartSurv : MonoBehaviour {
 	}
 	//------------------SWIPING METHOD END---------------
 	void OnCollisionEnter(Collision coll){
+		// The guide cube's own contacts are not the star's.
+		if (coll.contacts [0].thisCollider.name == "Cube")
+			return;
 		// Any first contact freezes the star. Its collider is then destroyed, so later contacts
 		// cannot reach this handler.
 		Star.isKinematic = true;
@@ -329,6 +333,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Invoke ("Respawn", 0.75f); 
 		}
 		else if(coll.contacts [0].otherCollider.name != "Rope" && !hit && coll.contacts [0].thisCollider.name != "Cube"){
+			hit = true;
 			Looop.Stop ();
 			playSound ("Other");
 

@@ -97,9 +97,11 @@ public class StarSmartTut : MonoBehaviour {
 					touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
 					counter++;
 					// touchPos holds 301 entries; once 300 moves are stored the throw fires at
-					// once, so the Ended write at touchPos[counter] stays inside the array.
+					// once, ending at the last of them, so the Ended write at touchPos[counter]
+					// stays inside the array.
 					if (counter >= 300 && isCanceled == false) {
 						isCanceled = true;
+						counter--;
 						CalculateRoute ();
 					}
 					break;
@@ -130,9 +132,9 @@ public class StarSmartTut : MonoBehaviour {
 			
 			if (Time.timeScale > 0) {
 				Vector2 sp = i.position;
-				// In aim mode only touches on the right half of the screen aim; a second finger
-				// anywhere sets spin.
-				if (sp.x > Screen.width / 2 && thrown == false) {
+				// In aim mode an aim begins on the right half of the screen and, once moved, is
+				// followed anywhere; a second finger anywhere sets spin.
+				if ((sp.x > Screen.width / 2 || ready) && thrown == false) {
 					switch (i.phase) {
 					case TouchPhase.Began:
 						fingerOneBeg = Camera.main.ScreenToWorldPoint (new Vector3 (i.position.x, i.position.y, 10.0f));
@@ -179,6 +181,7 @@ public class StarSmartTut : MonoBehaviour {
 							CalculateSpin ();
 						} else {
 							isCanceled = false;
+							ready = false;
 							lr.gameObject.SetActive (false);
 						}
 
@@ -306,6 +309,10 @@ public class StarSmartTut : MonoBehaviour {
 
 	void OnCollisionEnter(Collision coll) {
 		
+		// The prediction marker's own contacts are not the star's.
+		if (coll.contacts[0].thisCollider.name == "Pred") {
+			return;
+		}
 		// Any collision freezes the star and removes its collider so it cannot hit again.
 		Star.isKinematic = true;
 		thrown = false;
@@ -335,6 +342,7 @@ public class StarSmartTut : MonoBehaviour {
 		}
 		else if (hit == false && coll.contacts[0].thisCollider.name != "Pred") {//if OnCollisionEntere runs before OnTriggerEnter it needs a check to plot the star after it hits an object
 			
+			hit = true;
 			Looop.Stop ();
 			playSound ("Other");
 			Invoke ("Spawn", 0.75f);

@@ -75,8 +75,9 @@ public class StarSurv: MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Only the first touch is read, so a second finger cannot start another throw.
-		if (Input.touchCount >= 1 && !isCanceled && !paused) {
+		// Only the first touch is read, and none after the throw, so a second finger cannot start
+		// another throw.
+		if (Input.touchCount >= 1 && !isCanceled && !paused && !moved) {
 			Touch t = Input.GetTouch (0);
 			switch ( t.phase ){
 			case TouchPhase.Began:
@@ -88,10 +89,11 @@ public class StarSurv: MonoBehaviour {
 			case TouchPhase.Moved:
                 touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 10f));
 				counter++;
-				// Reaching 300 samples throws at once and sets isCanceled, so the later Ended
-				// phase does not throw a second time and writes no sample past the buffer.
+				// Reaching 300 samples throws at once, the last one the end, and sets isCanceled,
+				// so the later Ended phase does not throw a second time.
 				if (counter >= 300 && !isCanceled) {
 					isCanceled = true;
+					counter--;
 					CalculateRoute();
 				}
 				
@@ -238,6 +240,7 @@ public class StarSurv: MonoBehaviour {
 			// hit is set by a scoring trigger, so a projectile already stuck in a zone is not also
 			// counted as a miss.
 			if (!hit) {
+				hit = true;
 				Looop.Stop ();
 				playSound ("Other");
 				NotifTwo.sprite = minusOne;
