@@ -20,6 +20,8 @@ public class TutorialTests : Play {
 		Assert.Contains("scene VillageTut_2touch1", Do("press MenuController ChooseStage 1"));
 		Do("wait 0.5");
 		Assert.Contains("Touch=", Do("swipe 700 360 300 360"));
+		// The hint shows while the aiming finger moves. An aim lifted past the middle, or cancelled
+		// at the edge, is not thrown by a later tap.
 		Host.Touches(new Touch { position = new Vector2(900, 360), phase = TouchPhase.Began });
 		Host.Frame();
 		Host.Touches(new Touch { position = new Vector2(950, 360), phase = TouchPhase.Moved });

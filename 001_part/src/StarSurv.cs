@@ -90,7 +90,8 @@ public class StarSurv: MonoBehaviour {
                 touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 10f));
 				counter++;
 				// Reaching 300 samples throws at once, the last one the end, and sets isCanceled,
-				// so the later Ended phase does not throw a second time.
+				// so the later Ended phase does not throw a second time and writes no sample past
+				// the buffer.
 				if (counter >= 300 && !isCanceled) {
 					isCanceled = true;
 					counter--;
