@@ -1,17 +1,10 @@
-using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
-[Serializable]
 public class MUS : MonoBehaviour
 {
-	[NonSerialized] private static MUS instance;
+	private static MUS instance;
 
 	public AudioSource music;
-	
-	public MUS()
-	{
-	}
 
 	public static MUS GetInstance() { return instance; }
 
@@ -24,14 +17,10 @@ public class MUS : MonoBehaviour
 		else
 		{
 			instance = this;
-			this.music = (this.transform.GetComponent(typeof(AudioSource)) as AudioSource);
+			this.music = this.transform.GetComponent<AudioSource>();
 			this.music.Play();
 			// Keeps the music object alive across scene loads.
 			DontDestroyOnLoad(this.gameObject);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

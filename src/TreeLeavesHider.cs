@@ -1,14 +1,7 @@
-using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
-[Serializable]
 public class TreeLeavesHider : MonoBehaviour
 {
-    public TreeLeavesHider()
-    {
-    }
-
     /// <summary>
     /// Start and Update have empty bodies, so this component changes nothing at runtime.
     /// </summary>
@@ -17,10 +10,6 @@ public class TreeLeavesHider : MonoBehaviour
     }
 
     public virtual void Update()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }
