@@ -34,7 +34,6 @@ public class StarSmart : MonoBehaviour {
     private Vector3 fingerTwoBeg;
    	private Vector3 Fstart;
     private Vector3 Fspin;
-    private Vector3 Fadd;
     
     private float spinBonusFactor;
     private float spinBonus;
@@ -74,7 +73,6 @@ public class StarSmart : MonoBehaviour {
     private bool SC;
 
     private bool AL;
-    private bool Aiming;
 
     private bool ready;
     private bool readytwo;

@@ -56,7 +56,7 @@ public class StarSmartFrenzy : MonoBehaviour
     Vector3[] pos;
 
     bool SC, AL;
-    bool Aiming, ready, readytwo, readythree;
+    bool ready, readytwo, readythree;
 
     bool disposed;
 

@@ -41,7 +41,7 @@ public class StarSmartSurv : MonoBehaviour {
 	private Transform cube;
 	private Vector3[] pos;
 
-	private bool SC, AL, Aiming;
+	private bool SC, AL;
 	private bool ready,readytwo,readythree;
 	private bool disposed;
 

@@ -40,7 +40,7 @@ public class StarSmartTut : MonoBehaviour {
 	bool SC, AL;
 	
 	//AL var
-	bool Aiming, ready;
+	bool ready;
 	public Sprite Dbl, OnenHlf, One;
 	public Image Notif;
 	public LineRenderer lr;

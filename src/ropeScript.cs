@@ -6,7 +6,6 @@ using UnityEngine;
 public class ropeScript : MonoBehaviour {
 	private BlockRope blockrope;
 	public AudioClip RopeCut;
-	private SwipeGameController swipeGameController;
 	private AudioSource creak;
 	private bool paused;
 	private bool pendulum; 
