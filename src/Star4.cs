@@ -192,13 +192,13 @@ public class Star4 : MonoBehaviour
         Star.isKinematic = true;  //stop star. freeze it.
         thrown = false;
         if (doubled)   //stop animation
-            Object.Destroy(anim3);
+            Destroy(anim3);
         else if (burning)
-            Object.Destroy(anim2);
+            Destroy(anim2);
         else
-            Object.Destroy(anim1);
+            Destroy(anim1);
         // Removing the collider stops any later contact from firing a second time.
-        Object.Destroy(GetComponent<Collider>());  //stop collider.
+        Destroy(GetComponent<Collider>());  //stop collider.
 		foreach (Transform child in transform)
 		{
 			TrailRenderer trailRend = child.GetComponent<TrailRenderer>();   //Stop trail after star has hit. 
@@ -251,18 +251,18 @@ public class Star4 : MonoBehaviour
             #region 
             if (doubled)
             {
-                 Object.Destroy(anim3);
+                 Destroy(anim3);
             }
             else if (burning)
             {
-                 Object.Destroy(anim2);
+                 Destroy(anim2);
             }
             else
             {
-                 Object.Destroy(anim1);
+                 Destroy(anim1);
             }
             #endregion
-            Object.Destroy(GetComponent<Collider>());
+            Destroy(GetComponent<Collider>());
             // The base of 10 plus the flight bonus is scaled per zone. For example, a bonus of 20
             // gives (10+20)*1.5=45, or 90 when doubled.
             result += spinBonus;   //add the spin bonus.
@@ -296,17 +296,17 @@ public class Star4 : MonoBehaviour
             Debug.Log("Spin Bonus = " + spinBonus);
             if (doubled)    //Delete the animation used
             {
-                Object.Destroy(anim3);
+                Destroy(anim3);
             }
             else if (burning)
             {
-                Object.Destroy(anim2);
+                Destroy(anim2);
             }
             else
             {
-                Object.Destroy(anim1);
+                Destroy(anim1);
             }
-            Object.Destroy(GetComponent<Collider>());
+            Destroy(GetComponent<Collider>());
             result += spinBonus;
             result *= 2;  //multiply by 2
             if (doubled)
@@ -333,17 +333,17 @@ public class Star4 : MonoBehaviour
             Debug.Log("Spin Bonus = " + spinBonus);
             if (doubled)
             {
-                Object.Destroy(anim3);
+                Destroy(anim3);
             }
             else if (burning)
             {
-                Object.Destroy(anim2);
+                Destroy(anim2);
             }
             else
             {
-                Object.Destroy(anim1);
+                Destroy(anim1);
             }
-            Object.Destroy(GetComponent<Collider>());
+            Destroy(GetComponent<Collider>());
             result += spinBonus;
             
             if (doubled)
@@ -418,7 +418,7 @@ public class Star4 : MonoBehaviour
     {
         Notif.gameObject.SetActive(false);   //hide the notifica.
         // Removes only this component. The star object stays in the scene, stuck where it landed.
-        Object.Destroy(this);
+        Destroy(this);
         swipeGameController.StarSpawn(); 
     }
 

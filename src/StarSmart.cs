@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -755,7 +754,7 @@ public class StarSmart : MonoBehaviour {
 
                 // The upper bound of Range for ints is exclusive, so this picks 1 or 2 with equal
                 // odds.
-                randomtWo = UnityEngine.Random.Range(1, 3);
+                randomtWo = Random.Range(1, 3);
 
                 if (randomtWo == 2) {
                     AudioSource.PlayClipAtPoint(throwTwo, transform.position, 1f);

@@ -115,13 +115,13 @@ public class StarSmartFrenzy : MonoBehaviour
 
                     case TouchPhase.Began:
                         counter = 0;
-                        touchPos[counter] = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
+                        touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                         counter++;
                         readythree = true;
                         break;
 
                     case TouchPhase.Moved:
-                        touchPos[counter] = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
+                        touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                         counter++;
                         // A swipe of 300 samples is thrown at once, ending at the last of them.
                         // isCanceled then keeps the outer check false, so no more samples are
@@ -139,7 +139,7 @@ public class StarSmartFrenzy : MonoBehaviour
                         // distinct. readythree blocks a touch that began before input was enabled.
                         if (!isCanceled && counter > 3 && !paused && Time.timeScale > 0 && readythree)
                         {
-                            touchPos[counter] = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
+                            touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                             CalculateRoute();
                         }
                         // Resets on every release so the next touch can be recorded, including

@@ -30,10 +30,10 @@ public class StarSmartSurv : MonoBehaviour {
 	private float spinBonusFactor,spinBonus,fSpeed;
 	private string spinFactorTXT;
 
-	public UnityEngine.Sprite Dbl,OnenHlf,One;
-	public UnityEngine.UI.Image Notif;
-	public UnityEngine.Sprite plusOne,minusOne;
-	public UnityEngine.UI.Image NotifTwo;
+	public Sprite Dbl,OnenHlf,One;
+	public Image Notif;
+	public Sprite plusOne,minusOne;
+	public Image NotifTwo;
 
 	private bool thrown, moved, changed, hit, burning, doubled, Extra;
 
@@ -354,7 +354,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Star.isKinematic = true;
 			thrown = false;
 
-			TargetSurv targetSurv = (TargetSurv) other.GetComponentInParent(typeof(TargetSurv));
+			TargetSurv targetSurv = other.GetComponentInParent<TargetSurv>();
 			targetSurv.Hit();
 			if (doubled) {
 				Destroy (anim3);
@@ -387,7 +387,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Star.isKinematic = true;
 			thrown = false;
 
-			TargetSurv targetSurv = (TargetSurv) other.GetComponentInParent(typeof(TargetSurv));
+			TargetSurv targetSurv = other.GetComponentInParent<TargetSurv>();
 			targetSurv.Hit();
 			if (doubled) {
 				Destroy (anim3);
@@ -422,7 +422,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Star.isKinematic = true;
 			thrown = false;
 
-			TargetSurv targetSurv = (TargetSurv) other.GetComponentInParent(typeof(TargetSurv));
+			TargetSurv targetSurv = other.GetComponentInParent<TargetSurv>();
 			targetSurv.Hit();
 			if (doubled) {
 				Destroy (anim3);

@@ -11,7 +11,7 @@ public class Torque : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		rb = GetComponent<Transform> ().GetComponent<Rigidbody> ();
+		rb = GetComponent<Rigidbody> ();
 		rb.AddRelativeTorque (x, y, z, ForceMode.VelocityChange);
 	}
 }

@@ -12,7 +12,7 @@ public class TreeHider : MonoBehaviour {
             gameObject.SetActive(false);
         }
         else if (SaveLoad.getTxtureLmt() == 1) {
-            mr = GetComponent<Transform>().GetComponent<MeshRenderer>();
+            mr = GetComponent<MeshRenderer>();
             Destroy(mr);
             transform.GetChild(0).gameObject.SetActive(true);
         }
