@@ -131,7 +131,7 @@ public class Inventory : MonoBehaviour {
 			// Unlocking first lets ChooseShu below treat the character as owned and select it.
 			SaveLoad.UnlockShu(inqu);
 			coins -= shuCost[inqu] ;
-			SaveLoad.addCoins((-1)*shuCost[inqu]);
+			SaveLoad.addCoins(-shuCost[inqu]);
 			updateCoins () ;
 			ShuButtons[inqu].image.color = Color.white ;
 			purConf.gameObject.SetActive(false);
@@ -169,14 +169,12 @@ public class Inventory : MonoBehaviour {
 		}
 		if(noMoney.isActiveAndEnabled)
 		{
-			NotifCloser NPC = noMoney.gameObject.GetComponent<NotifCloser>() ;
-			NPC.CloseThis() ;
+			noMoney.GetComponent<NotifCloser>().CloseThis() ;
 			return true ;
 		}
 		if(SpMsgCanv.isActiveAndEnabled)
 		{
-			NotifCloser NPx = SpMsgCanv.gameObject.GetComponent<NotifCloser>() ;
-			NPx.CloseThis() ;
+			SpMsgCanv.GetComponent<NotifCloser>().CloseThis() ;
 			return true ;
 		}
 		return false ;

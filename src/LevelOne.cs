@@ -8,8 +8,7 @@ public class LevelOne : MonoBehaviour {
 
 	public void getMainMenu()
 	{
-		Object saveCanvas = Resources.Load ("mainMenu");
-		Instantiate (saveCanvas);
+		Instantiate (Resources.Load ("mainMenu"));
 	}
 
 	public void ChooseStage(int num)

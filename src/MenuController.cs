@@ -74,10 +74,9 @@ public class MenuController : MonoBehaviour {
 				{
 					level[k].image.sprite = Open ;  
 					Image stars = level[k].transform.GetChild(0).GetComponent<Image>() ;
-					int x = SaveLoad.GetStars(level[k].name) ;
 
 					// Stars add to gsCounter, e.g. stages with 3, 2 and 1 stars give 6.
-					switch(x)
+					switch(SaveLoad.GetStars(level[k].name))
 					{
 					case 0 :
 						stars.sprite = zeroStars ;
@@ -191,12 +190,10 @@ public class MenuController : MonoBehaviour {
 				{ inv.doPurchase(false) ;
 				}
 				else if(inv.noMoney.isActiveAndEnabled)
-				{ NotifCloser NPC = inv.noMoney.gameObject.GetComponent<NotifCloser>() ;
-					NPC.CloseThis() ;
+				{ inv.noMoney.GetComponent<NotifCloser>().CloseThis() ;
 				}
 				else if(inv.SpMsgCanv.isActiveAndEnabled)
-				{	NotifCloser NPx = inv.SpMsgCanv.gameObject.GetComponent<NotifCloser>() ;
-					NPx.CloseThis() ;
+				{	inv.SpMsgCanv.GetComponent<NotifCloser>().CloseThis() ;
 				}
 				else returnToPlayMent() ;}
 			else if(PlayCanvas.isActiveAndEnabled)
@@ -563,14 +560,12 @@ public class MenuController : MonoBehaviour {
 		}
 		if(inv.noMoney.isActiveAndEnabled)
 		{
-			NotifCloser NPC = inv.noMoney.gameObject.GetComponent<NotifCloser>() ;
-			NPC.CloseThis() ;
+			inv.noMoney.GetComponent<NotifCloser>().CloseThis() ;
 			return true ;
 		}
 		if(inv.SpMsgCanv.isActiveAndEnabled)
 		{
-			NotifCloser NPx = inv.SpMsgCanv.gameObject.GetComponent<NotifCloser>() ;
-			NPx.CloseThis() ;
+			inv.SpMsgCanv.GetComponent<NotifCloser>().CloseThis() ;
 			return true ;
 		}
 		return false ;

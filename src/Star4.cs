@@ -245,8 +245,7 @@ public class Star4 : MonoBehaviour
             Debug.Log(other.name);
             Star.isKinematic = true;
             thrown = false;
-            Target target = other.GetComponentInParent<Target>();
-            target.Hit();
+            other.GetComponentInParent<Target>().Hit();
             Debug.Log("Spin Bonus = " + spinBonus);
             #region 
             if (doubled)
@@ -291,8 +290,7 @@ public class Star4 : MonoBehaviour
             Debug.Log(other.name);
             Star.isKinematic = true;
             thrown = false;
-            Target target = other.GetComponentInParent<Target>();
-            target.Hit();
+            other.GetComponentInParent<Target>().Hit();
             Debug.Log("Spin Bonus = " + spinBonus);
             if (doubled)    //Delete the animation used
             {
@@ -328,8 +326,7 @@ public class Star4 : MonoBehaviour
             Debug.Log(other.name);
             Star.isKinematic = true;
             thrown = false;
-            Target target = other.GetComponentInParent<Target>();
-            target.Hit();
+            other.GetComponentInParent<Target>().Hit();
             Debug.Log("Spin Bonus = " + spinBonus);
             if (doubled)
             {
@@ -438,8 +435,7 @@ public class Star4 : MonoBehaviour
             case "Throw":
                 // The integer Range excludes its upper bound, so this gives 1 or 2, each about
                 // half the time.
-                int rand = Random.Range(1, 3);
-                if (rand == 2)
+                if (Random.Range(1, 3) == 2)
                     AudioSource.PlayClipAtPoint(throwTwo, transform.position, 0.8f);
                 else
                     AudioSource.PlayClipAtPoint(throwOne, transform.position, 0.8f);

@@ -509,9 +509,7 @@ public class StarSmart : MonoBehaviour {
             Star.isKinematic = true;
             thrown = false;
 
-            Target target = other.GetComponentInParent<Target>();
-
-            target.Hit();
+            other.GetComponentInParent<Target>().Hit();
 
             if (doubled) {
 
@@ -560,9 +558,7 @@ public class StarSmart : MonoBehaviour {
             Star.isKinematic = true;
             thrown = false;
 
-            Target target = other.GetComponentInParent<Target>();
-
-            target.Hit();
+            other.GetComponentInParent<Target>().Hit();
 
             if (doubled) {
 
@@ -608,9 +604,7 @@ public class StarSmart : MonoBehaviour {
             Star.isKinematic = true;
             thrown = false;
 
-            Target target = other.GetComponentInParent<Target>();
-
-            target.Hit();
+            other.GetComponentInParent<Target>().Hit();
 
             if (doubled) {
 
@@ -729,8 +723,6 @@ public class StarSmart : MonoBehaviour {
 
     void playSound(string objct)
     {
-        int randomtWo;
-
         switch (objct) {
             case "Target" :
 
@@ -754,9 +746,7 @@ public class StarSmart : MonoBehaviour {
 
                 // The upper bound of Range for ints is exclusive, so this picks 1 or 2 with equal
                 // odds.
-                randomtWo = Random.Range(1, 3);
-
-                if (randomtWo == 2) {
+                if (Random.Range(1, 3) == 2) {
                     AudioSource.PlayClipAtPoint(throwTwo, transform.position, 1f);
                 } else {
                     AudioSource.PlayClipAtPoint(throwOne, transform.position, 1f);
@@ -872,19 +862,11 @@ public class StarSmart : MonoBehaviour {
     /// </summary>
     public void doShu() {
 
-        MeshFilter meshfilter1 = transform.GetChild(0).GetComponent<MeshFilter>();
+        transform.GetChild(0).GetComponent<MeshFilter>().mesh = ShuMesh[shuChoice];
 
-            meshfilter1.mesh = ShuMesh[shuChoice];
+        transform.GetChild(1).GetComponent<MeshFilter>().mesh = ShuMesh[shuChoice];
 
-
-        MeshFilter meshfilter2 = transform.GetChild(1).GetComponent<MeshFilter>();
-
-            meshfilter2.mesh = ShuMesh[shuChoice];
-
-
-        MeshFilter meshfilter3 = transform.GetChild(2).GetComponent<MeshFilter>();
-
-            meshfilter3.mesh = ShuMesh[shuChoice];
+        transform.GetChild(2).GetComponent<MeshFilter>().mesh = ShuMesh[shuChoice];
     }
 
     void isReady() {

@@ -485,8 +485,7 @@ public class StarSmartFrenzy : MonoBehaviour
             Star.isKinematic = true;
             thrown = false;
 
-            TargetFrenzy yo = other.GetComponentInParent<TargetFrenzy>();
-            yo.Hit();
+            other.GetComponentInParent<TargetFrenzy>().Hit();
 
             if (doubled)
             {
@@ -535,8 +534,7 @@ public class StarSmartFrenzy : MonoBehaviour
             Star.isKinematic = true;
             thrown = false;
 
-            TargetFrenzy yo = other.GetComponentInParent<TargetFrenzy>();
-            yo.Hit();
+            other.GetComponentInParent<TargetFrenzy>().Hit();
 
             if (doubled)
             {
@@ -584,8 +582,7 @@ public class StarSmartFrenzy : MonoBehaviour
             Star.isKinematic = true;
             thrown = false;
 
-            TargetFrenzy yo = other.GetComponentInParent<TargetFrenzy>();
-            yo.Hit();
+            other.GetComponentInParent<TargetFrenzy>().Hit();
 
             if (doubled)
             {
@@ -734,10 +731,9 @@ public class StarSmartFrenzy : MonoBehaviour
                 break;
 
             case "Throw":
-                // The integer overload excludes the upper bound, so rand is 1 or 2, an even pick
+                // The integer overload excludes the upper bound, so it is 1 or 2, an even pick
                 // between the two clips.
-                int rand = Random.Range(1, 3);
-                if (rand == 2)
+                if (Random.Range(1, 3) == 2)
                 {
                     AudioSource.PlayClipAtPoint(throwTwo, transform.position, .8f);
                 }
@@ -826,16 +822,13 @@ public class StarSmartFrenzy : MonoBehaviour
 
     public void doShu()
     {
-        var star = transform.GetChild(0).GetComponent<MeshFilter>();
         // The saved choice indexes ShuMesh directly, so it must be less than ShuMesh.Length. All
         // three models get the same mesh.
-        star.mesh = ShuMesh[shuChoice];
+        transform.GetChild(0).GetComponent<MeshFilter>().mesh = ShuMesh[shuChoice];
 
-        var star1 = transform.GetChild(1).GetComponent<MeshFilter>();
-        star1.mesh = ShuMesh[shuChoice];
+        transform.GetChild(1).GetComponent<MeshFilter>().mesh = ShuMesh[shuChoice];
 
-        var star2 = transform.GetChild(2).GetComponent<MeshFilter>();
-        star2.mesh = ShuMesh[shuChoice];
+        transform.GetChild(2).GetComponent<MeshFilter>().mesh = ShuMesh[shuChoice];
     }
 
     public void isReady()

@@ -354,8 +354,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Star.isKinematic = true;
 			thrown = false;
 
-			TargetSurv targetSurv = other.GetComponentInParent<TargetSurv>();
-			targetSurv.Hit();
+			other.GetComponentInParent<TargetSurv>().Hit();
 			if (doubled) {
 				Destroy (anim3);
 			} else if (burning) {
@@ -387,8 +386,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Star.isKinematic = true;
 			thrown = false;
 
-			TargetSurv targetSurv = other.GetComponentInParent<TargetSurv>();
-			targetSurv.Hit();
+			other.GetComponentInParent<TargetSurv>().Hit();
 			if (doubled) {
 				Destroy (anim3);
 			} else if (burning) {
@@ -422,8 +420,7 @@ public class StarSmartSurv : MonoBehaviour {
 			Star.isKinematic = true;
 			thrown = false;
 
-			TargetSurv targetSurv = other.GetComponentInParent<TargetSurv>();
-			targetSurv.Hit();
+			other.GetComponentInParent<TargetSurv>().Hit();
 			if (doubled) {
 				Destroy (anim3);
 			} else if (burning) {
@@ -530,9 +527,8 @@ public class StarSmartSurv : MonoBehaviour {
 			AudioSource.PlayClipAtPoint (waterHit, transform.position);
 			break;
 		case "Throw":
-			// Random.Range with ints excludes the upper bound, so r is 1 or 2 with equal chance.
-			int r = Random.Range (1, 3);
-			if (r == 2) {
+			// Random.Range with ints excludes the upper bound, so it is 1 or 2 with equal chance.
+			if (Random.Range (1, 3) == 2) {
 				AudioSource.PlayClipAtPoint (throwTwo, transform.position, 0.8f);
 			} else {
 				AudioSource.PlayClipAtPoint (throwOne, transform.position, 0.8f);
@@ -608,12 +604,9 @@ public class StarSmartSurv : MonoBehaviour {
 	/// </summary>
 	public void doShu()
 	{
-		MeshFilter shu1 = transform.GetChild(0).GetComponent<MeshFilter> ();
-		shu1.mesh = ShuMesh[shuChoice];
-		MeshFilter shu2 = transform.GetChild(1).GetComponent<MeshFilter> ();
-		shu2.mesh = ShuMesh[shuChoice];
-		MeshFilter shu3 = transform.GetChild(2).GetComponent<MeshFilter> ();
-		shu3.mesh = ShuMesh[shuChoice];
+		transform.GetChild(0).GetComponent<MeshFilter> ().mesh = ShuMesh[shuChoice];
+		transform.GetChild(1).GetComponent<MeshFilter> ().mesh = ShuMesh[shuChoice];
+		transform.GetChild(2).GetComponent<MeshFilter> ().mesh = ShuMesh[shuChoice];
 	}
 
 	private void isReady()

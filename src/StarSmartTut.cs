@@ -131,10 +131,9 @@ public class StarSmartTut : MonoBehaviour {
 			Touch i = Input.GetTouch (0);//create a new interation for ALinput;
 			
 			if (Time.timeScale > 0) {
-				Vector2 sp = i.position;
 				// In aim mode an aim begins on the right half of the screen and, once moved, is
 				// followed anywhere; a second finger anywhere sets spin.
-				if ((sp.x > Screen.width / 2 || ready) && thrown == false) {
+				if ((i.position.x > Screen.width / 2 || ready) && thrown == false) {
 					switch (i.phase) {
 					case TouchPhase.Began:
 						fingerOneBeg = Camera.main.ScreenToWorldPoint (new Vector3 (i.position.x, i.position.y, 10.0f));
@@ -160,10 +159,9 @@ public class StarSmartTut : MonoBehaviour {
 
 
 						////////////
-						Vector2 p = i.position;
 						// Dragging the aim finger toward the screen edges, or more than 100 px
 						// left of centre, cancels the throw and hides the guide line.
-						if (p.x < Screen.width / 2 - 100 || p.x > Screen.width - 15 || p.y > Screen.height - 20 || p.y < 20) {
+						if (i.position.x < Screen.width / 2 - 100 || i.position.x > Screen.width - 15 || i.position.y > Screen.height - 20 || i.position.y < 20) {
 							lr.gameObject.SetActive (false);
 							isCanceled = true;
 						}
@@ -364,8 +362,7 @@ public class StarSmartTut : MonoBehaviour {
 			Star.isKinematic = true; // keeps the star intact at the time of impact..
 			thrown = false;// stops the rocket from flying
 			
-			TargetTut targetScript = other.GetComponentInParent<TargetTut> (); // enables the target to respond and destroy itself
-			targetScript.Hit ();
+			other.GetComponentInParent<TargetTut> ().Hit (); // enables the target to respond and destroy itself
 			Destroy (anim1); //rocket anim explosion 
 			
 			Destroy (GetComponent<Collider> ()); // destroy the collider
@@ -386,8 +383,7 @@ public class StarSmartTut : MonoBehaviour {
 			Star.isKinematic = true; // keeps the star intact at the time of impact..
 			thrown = false;// stops the rocket from flying
 			
-			TargetTut targetScript = other.GetComponentInParent<TargetTut> (); // enables the target to respond and destroy itself
-			targetScript.Hit ();
+			other.GetComponentInParent<TargetTut> ().Hit (); // enables the target to respond and destroy itself
 			Destroy (anim1); //rocket anim explosion 
 			
 			Destroy (GetComponent<Collider> ()); // destroy the collider
@@ -406,8 +402,7 @@ public class StarSmartTut : MonoBehaviour {
 			Star.isKinematic = true; // keeps the star intact at the time of impact..
 			thrown = false;// stops the rocket from flying
 			
-			TargetTut targetScript = other.GetComponentInParent<TargetTut> (); // enables the target to respond and destroy itself
-			targetScript.Hit ();
+			other.GetComponentInParent<TargetTut> ().Hit (); // enables the target to respond and destroy itself
 			Destroy (anim1); //rocket anim explosion 
 			
 			Destroy (GetComponent<Collider> ()); // destroy the collider
@@ -467,9 +462,8 @@ public class StarSmartTut : MonoBehaviour {
 			AudioSource.PlayClipAtPoint (waterHit, transform.position);
 			break;
 		case "Throw":
-			// Range with int bounds excludes the upper value, so k is 1 or 2 with even odds.
-			int k = Random.Range (1, 3);
-			if (k == 2) {
+			// Range with int bounds excludes the upper value, so it is 1 or 2 with even odds.
+			if (Random.Range (1, 3) == 2) {
 				AudioSource.PlayClipAtPoint (throwTwo, transform.position, 1);
 			} else {
 				AudioSource.PlayClipAtPoint (throwOne, transform.position, 1);
@@ -550,9 +544,7 @@ public class StarSmartTut : MonoBehaviour {
 
 	public void doShu() {
 
-		MeshFilter mf = transform.GetChild (0).GetComponent<MeshFilter> ();
-		
-		mf.mesh = ShuMesh [shuChoice];
+		transform.GetChild (0).GetComponent<MeshFilter> ().mesh = ShuMesh [shuChoice];
 		
 	}
 

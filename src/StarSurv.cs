@@ -452,8 +452,7 @@ public class StarSurv: MonoBehaviour {
 		case "Throw": 
 			// Range with int bounds excludes the upper bound, so the result is 1 or 2, an even
 			// choice between the two throw clips.
-			int Throw = Random.Range (1,3);
-			if (Throw == 2){
+			if (Random.Range (1,3) == 2){
 				AudioSource.PlayClipAtPoint (throwTwo, transform.position, 0.8f);
 			} else {
 				AudioSource.PlayClipAtPoint (throwOne, transform.position, 0.8f);

@@ -8,8 +8,6 @@ public class TXTRepeater : MonoBehaviour {
 
 	void OnGUI()
 	{
-		Text down = transform.GetComponent<Text>() ;
-		string up = transform.parent.GetComponent<Text>().text;
-		down.text = up ;
+		GetComponent<Text>().text = transform.parent.GetComponent<Text>().text ;
 	}
 }
