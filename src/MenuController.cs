@@ -129,15 +129,15 @@ public class MenuController : MonoBehaviour {
 			if(SaveLoad.getVillageGStars() == 24 && !SaveLoad.getUnlockedShu(5))
 			{
 				SaveLoad.UnlockShu(5) ;
-				GameObject SUNlock = Instantiate(Resources.Load("ShuUnlocked")) as GameObject ;
-				SUNlock.transform.GetChild(2).gameObject.SetActive(true) ;
+				GameObject notice = Instantiate(Resources.Load("ShuUnlocked")) as GameObject ;
+				notice.transform.GetChild(2).gameObject.SetActive(true) ;
 			}
 			
 			if(SaveLoad.GetPassed("Village24") && !SaveLoad.getUnlockedShu(2))
 			{
 				SaveLoad.UnlockShu(2) ;
-				GameObject SUNlock = Instantiate(Resources.Load("ShuUnlocked")) as GameObject ;
-				SUNlock.transform.GetChild(1).gameObject.SetActive(true) ;
+				GameObject notice = Instantiate(Resources.Load("ShuUnlocked")) as GameObject ;
+				notice.transform.GetChild(1).gameObject.SetActive(true) ;
 			}
 
 		}

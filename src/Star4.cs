@@ -419,9 +419,9 @@ public class Star4 : MonoBehaviour
         swipeGameController.StarSpawn(); 
     }
 
-    private void playSound(string objct)   //play different sounds depending on the target.
+    private void playSound(string type)   //play different sounds depending on the target.
     {
-        switch(objct)
+        switch(type)
         {
             case "Target":
                 AudioSource.PlayClipAtPoint(trgtHt, transform.position);   //plays at the position directly.

@@ -82,14 +82,14 @@ public class StarSmart : MonoBehaviour {
     private int shuChoice;
 
 	void Start () {
-    	GameObject gameObject = GameObject.FindWithTag("MainCamera");
+    	GameObject camera = GameObject.FindWithTag("MainCamera");
         
-        if (gameObject != null)
+        if (camera != null)
         {
-            swipeGameController = gameObject.GetComponent<SwipeGameController>();
+            swipeGameController = camera.GetComponent<SwipeGameController>();
         }
 
-        if (gameObject == null)
+        if (camera == null)
         {
             Debug.Log("Cannot find 'MainCamera' script");
         }
@@ -721,9 +721,9 @@ public class StarSmart : MonoBehaviour {
         }
     }
 
-    void playSound(string objct)
+    void playSound(string type)
     {
-        switch (objct) {
+        switch (type) {
             case "Target" :
 
                 AudioSource.PlayClipAtPoint(trgtHt, transform.position);

@@ -422,9 +422,9 @@ public class StarSmartFrenzy : MonoBehaviour
 
         Destroy(GetComponent<Collider>());
 
-        foreach (Transform x in transform)
+        foreach (Transform child in transform)
         {
-            var tr = x.GetComponent<TrailRenderer>();
+            var tr = child.GetComponent<TrailRenderer>();
             if (tr != null)
             {
                 tr.enabled = false;
@@ -714,9 +714,9 @@ public class StarSmartFrenzy : MonoBehaviour
         }
     }
 
-    void playSound(string objct)
+    void playSound(string type)
     {
-        switch (objct)
+        switch (type)
         {
             case "Target":
                 AudioSource.PlayClipAtPoint(trgtHt, transform.position);

@@ -515,8 +515,8 @@ public class StarSmartSurv : MonoBehaviour {
 			}
 	}
 
-	void playSound(string objct){
-		switch (objct){
+	void playSound(string type){
+		switch (type){
 		case "Target":
 				AudioSource.PlayClipAtPoint (trgtHt, transform.position);
 			break;

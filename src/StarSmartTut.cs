@@ -6,7 +6,7 @@ public class StarSmartTut : MonoBehaviour {
 
 	
 	Rigidbody Star;//this is the star object
-	SGCtut swipeGameController;
+	SGCtut sgcTut;
 
 	//star propeties
 	bool isCanceled, paused, readytwo;
@@ -54,7 +54,7 @@ public class StarSmartTut : MonoBehaviour {
 		GameObject gameControllerObject = GameObject.FindWithTag ("MainCamera");
 		if (gameControllerObject != null)
 		{
-			swipeGameController = gameControllerObject.GetComponent<SGCtut> ();
+			sgcTut = gameControllerObject.GetComponent<SGCtut> ();
 		}
 		if (gameControllerObject == null)
 		{
@@ -70,7 +70,7 @@ public class StarSmartTut : MonoBehaviour {
 		touchPos = new Vector2[301];
 		cube = transform.FindChild ("Pred");
 		
-		SC = swipeGameController.CheckSC ();
+		SC = sgcTut.CheckSC ();
 		// d is the sum of the star's starting coordinates, used as its reference value in
 		// correctT.
 		d = transform.position.x + transform.position.y + transform.position.z;
@@ -111,7 +111,7 @@ public class StarSmartTut : MonoBehaviour {
 					if (isCanceled == false && counter > 3 && paused == false && Time.timeScale > 0 && readythree) {
 						touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
 						CalculateRoute ();
-						swipeGameController.Situation ("End");
+						sgcTut.Situation ("End");
 					}
 					isCanceled = false;
 					break;
@@ -122,21 +122,21 @@ public class StarSmartTut : MonoBehaviour {
 				// disposed also stops Spawn and the boundary hit from asking again.
 				transform.tag = null;
 				disposed = true;
-				swipeGameController.StarSpawn ();
+				sgcTut.StarSpawn ();
 
 				
 				
 			} 
 		} else if (Input.touchCount >= 1 && AL == true && readytwo) {
-			Touch i = Input.GetTouch (0);//create a new interation for ALinput;
+			Touch touch = Input.GetTouch (0);//create a new interation for ALinput;
 			
 			if (Time.timeScale > 0) {
 				// In aim mode an aim begins on the right half of the screen and, once moved, is
 				// followed anywhere; a second finger anywhere sets spin.
-				if ((i.position.x > Screen.width / 2 || ready) && thrown == false) {
-					switch (i.phase) {
+				if ((touch.position.x > Screen.width / 2 || ready) && thrown == false) {
+					switch (touch.phase) {
 					case TouchPhase.Began:
-						fingerOneBeg = Camera.main.ScreenToWorldPoint (new Vector3 (i.position.x, i.position.y, 10.0f));
+						fingerOneBeg = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
 						Fspin = new Vector3 (0, 0, 0);
 						
 						isCanceled = false;
@@ -144,24 +144,24 @@ public class StarSmartTut : MonoBehaviour {
 						//READY
 						readythree = true;
 						cube.gameObject.SetActive (true);
-						swipeGameController.Situation ("Touch");
+						sgcTut.Situation ("Touch");
 
 							
 						break;
 					case TouchPhase.Moved:
 						
-						fingerOne = Camera.main.ScreenToWorldPoint (new Vector3 (i.position.x, i.position.y, 10.0f));
+						fingerOne = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
 						lr.gameObject.SetActive (true);
 
 						ready = true;
 
-						swipeGameController.Situation ("Moved");
+						sgcTut.Situation ("Moved");
 
 
 						////////////
 						// Dragging the aim finger toward the screen edges, or more than 100 px
 						// left of centre, cancels the throw and hides the guide line.
-						if (i.position.x < Screen.width / 2 - 100 || i.position.x > Screen.width - 15 || i.position.y > Screen.height - 20 || i.position.y < 20) {
+						if (touch.position.x < Screen.width / 2 - 100 || touch.position.x > Screen.width - 15 || touch.position.y > Screen.height - 20 || touch.position.y < 20) {
 							lr.gameObject.SetActive (false);
 							isCanceled = true;
 						}
@@ -183,7 +183,7 @@ public class StarSmartTut : MonoBehaviour {
 							lr.gameObject.SetActive (false);
 						}
 
-						swipeGameController.Situation ("End");
+						sgcTut.Situation ("End");
 
 
 						break;
@@ -193,18 +193,18 @@ public class StarSmartTut : MonoBehaviour {
 			}
 			
 			if (Input.touchCount == 2) {
-				Touch m = Input.GetTouch (1);
+				Touch touchTwo = Input.GetTouch (1);
 				
-				switch (m.phase) {
+				switch (touchTwo.phase) {
 				case TouchPhase.Began:
-					fingerTwoBeg = Camera.main.ScreenToWorldPoint (new Vector3 (m.position.x, m.position.y, 10.0f));
+					fingerTwoBeg = Camera.main.ScreenToWorldPoint (new Vector3 (touchTwo.position.x, touchTwo.position.y, 10.0f));
 					Fspin = new Vector3 (0, 0, 0);
-					swipeGameController.Situation ("Touch2");
+					sgcTut.Situation ("Touch2");
 
 					break;
 					
 				case TouchPhase.Moved:
-					fingerTwo = Camera.main.ScreenToWorldPoint (new Vector3 (m.position.x, m.position.y, 10.0f));
+					fingerTwo = Camera.main.ScreenToWorldPoint (new Vector3 (touchTwo.position.x, touchTwo.position.y, 10.0f));
 					// Moving the spin finger more than 100 world units from where it began cancels
 					// the throw.
 					if (fingerTwo.x > fingerTwoBeg.x + 100f || fingerTwo.x < fingerTwoBeg.x - 100f || fingerTwo.y > fingerTwoBeg.y + 100f ||
@@ -330,7 +330,7 @@ public class StarSmartTut : MonoBehaviour {
 			Looop.Stop ();
 			lr.enabled = false;
 			if(!disposed){
-				swipeGameController.StarReSpawn ();
+				sgcTut.StarReSpawn ();
 			}
 			
 		}else if(coll.contacts[0].otherCollider.name == "Rope"){
@@ -439,14 +439,14 @@ public class StarSmartTut : MonoBehaviour {
 		Notif.gameObject.SetActive (false);
 		lr.enabled = false;
 		if(!disposed){
-			swipeGameController.StarSpawn ();
+			sgcTut.StarSpawn ();
 		}
 		
 		Destroy (gameObject);
 	}
 
-	void playSound(string objct){
-		switch(objct)
+	void playSound(string type){
+		switch(type)
 		{
 			
 			

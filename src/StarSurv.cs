@@ -434,8 +434,8 @@ public class StarSurv: MonoBehaviour {
 		survGameController.StarSpawnHit (Extra, true);
 	}
 
-	void playSound (string objct){
-		switch (objct) {
+	void playSound (string type){
+		switch (type) {
 
 		case "Target": 
 			AudioSource.PlayClipAtPoint (trgtHt, transform.position);

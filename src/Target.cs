@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Target : MonoBehaviour {
 	private SwipeGameController swipeGameController;
-	private Transform Rndrr;
+	private Transform model;
     private int hit = 1;
     private float dis;
 	public Text distance;
@@ -26,7 +26,7 @@ public class Target : MonoBehaviour {
 		{
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
-		Rndrr = transform.GetChild(0);
+		model = transform.GetChild(0);
         dis = swipeGameController.transform.position.z;
 		// d is a coordinate sum passed to correctT as this target's key.
 		d = transform.position.x + transform.position.y + transform.position.z;
@@ -75,7 +75,7 @@ public class Target : MonoBehaviour {
             swipeGameController.TargetCounter();
         }
         hit = 0;
-		Rndrr.GetComponent<Renderer> ().material.mainTexture = green;
+		model.GetComponent<Renderer> ().material.mainTexture = green;
 		transform.FindChild ("Target").FindChild ("Corrector").gameObject.SetActive (false);
 	}
 }

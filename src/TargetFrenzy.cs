@@ -6,13 +6,13 @@ using UnityEngine.UI;
 /// </summary>
 public class TargetFrenzy : MonoBehaviour {
 	private SurvGameController survGameController;
-	private Transform Rndrr;
+	private Transform model;
 	public Text distance;
 	public Text timeCounter;
 	private float dis;
 	private float dist;
 	public Texture green;
-	private float tme;
+	private float timeLeft;
 	// Use this for initialization
 	void Start () {
 		GameObject camera = GameObject.FindWithTag ("MainCamera");
@@ -24,22 +24,22 @@ public class TargetFrenzy : MonoBehaviour {
 		{
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
-		Rndrr = transform.GetChild(0);
+		model = transform.GetChild(0);
 		dist = transform.position.z;
 		dis = survGameController.spawnPosition.z;
 		// Distance is measured once from the spawn point, since this target is not expected to
 		// move.
 		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
-		tme = 5f;
+		timeLeft = 5f;
 	}
 
 	void FixedUpdate () {
 		// Counts down in physics steps so pausing via timeScale also stops the timer.
-		tme -= Time.fixedDeltaTime;
-		if (tme <= 0) {
+		timeLeft -= Time.fixedDeltaTime;
+		if (timeLeft <= 0) {
 			Destroy (gameObject);
 		}
-		timeCounter.text = Mathf.RoundToInt (tme) + "s";
+		timeCounter.text = Mathf.RoundToInt (timeLeft) + "s";
 	}
 
 	void OnTriggerEnter(Collider other){
@@ -64,6 +64,6 @@ public class TargetFrenzy : MonoBehaviour {
 	}
 	
 	public void Hit(){	
-		Rndrr.GetComponent<Renderer> ().material.mainTexture = green;
+		model.GetComponent<Renderer> ().material.mainTexture = green;
 	}
 }

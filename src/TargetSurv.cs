@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class TargetSurv : MonoBehaviour {
 	private SurvGameController survGameController;
-	private Transform Rndrr;
+	private Transform model;
 	public Text distance;
 	public Text timeCounter;
 	private float dist;
@@ -22,7 +22,7 @@ public class TargetSurv : MonoBehaviour {
 		{
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
-		Rndrr = transform.GetChild(0);
+		model = transform.GetChild(0);
 		dist = transform.position.z;
 		float dis = survGameController.spawnPosition.z;
 		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
@@ -52,6 +52,6 @@ public class TargetSurv : MonoBehaviour {
 	}
 	
 	public void Hit(){	
-		Rndrr.GetComponent<Renderer> ().material.mainTexture = green;
+		model.GetComponent<Renderer> ().material.mainTexture = green;
 	}
 }

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 /// Tutorial target; same as the campaign one but with a 9-unit tolerance.
 /// </summary>
 public class TargetTut : MonoBehaviour {
-	private SGCtut sGCtut;
-	private Transform Rndrr;
+	private SGCtut sgcTut;
+	private Transform model;
 	private float dis;
 	public Text distance;
 	private float d;
@@ -18,14 +18,14 @@ public class TargetTut : MonoBehaviour {
 		GameObject camera = GameObject.FindWithTag ("MainCamera");
 		if (camera != null)
 		{
-			sGCtut = camera.GetComponent <SGCtut>();
+			sgcTut = camera.GetComponent <SGCtut>();
 		}
 		if (camera == null)
 		{
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
-		Rndrr = transform.GetChild(0);
-		dis = sGCtut.transform.position.z;
+		model = transform.GetChild(0);
+		dis = sgcTut.transform.position.z;
 		// Key passed to correctT so the predictor knows which target asked.
 		d = transform.position.x + transform.position.y + transform.position.z;
 	}
@@ -61,10 +61,10 @@ public class TargetTut : MonoBehaviour {
 	/// </summary>
 	public void Hit(){
         if (hit == 1) {
-            sGCtut.TargetCounter();
+            sgcTut.TargetCounter();
         }
         hit = 0;
-		Rndrr.GetComponent<Renderer> ().material.mainTexture = green;
+		model.GetComponent<Renderer> ().material.mainTexture = green;
 		transform.FindChild ("Target").FindChild ("Corrector").gameObject.SetActive (false);
 	}
 }
