@@ -74,8 +74,8 @@ public class StarSmart : MonoBehaviour {
     private bool AL;
 
     private bool ready;
-    private bool readytwo;
-    private bool readythree;
+    private bool inputReady;
+    private bool releaseReady;
 
     private bool disposed;
 
@@ -127,7 +127,7 @@ public class StarSmart : MonoBehaviour {
     
 	void Update () {
 
-        if (Input.touchCount >= 1 && !AL && readytwo) {
+        if (Input.touchCount >= 1 && !AL && inputReady) {
 
             if (!isCanceled && Time.timeScale > 0f && !thrown) {
         		Touch touch = Input.GetTouch (0);
@@ -139,7 +139,7 @@ public class StarSmart : MonoBehaviour {
     					touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
                         counter ++;
 
-                        readythree = true;
+                        releaseReady = true;
     					break;
     				case TouchPhase.Moved:
     					touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
@@ -158,9 +158,9 @@ public class StarSmart : MonoBehaviour {
     				case TouchPhase.Ended:
 
                         // Needs more than three samples so cc and the ending index point at
-                        // distinct samples. readythree blocks a release whose touch began while
+                        // distinct samples. releaseReady blocks a release whose touch began while
                         // paused.
-                        if (!isCanceled && counter > 3  && !paused && Time.timeScale > 0f && readythree) {
+                        if (!isCanceled && counter > 3  && !paused && Time.timeScale > 0f && releaseReady) {
 
         						touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
 
@@ -182,7 +182,7 @@ public class StarSmart : MonoBehaviour {
                 swipeGameController.StarSpawn();
 
             }
-        } else if (Input.touchCount >= 1 && AL && readytwo) {
+        } else if (Input.touchCount >= 1 && AL && inputReady) {
             Touch touchAL = Input.GetTouch(0);
             if (Time.timeScale > 0f) {
                 // Once it has moved, the aiming finger is followed into the left half too.
@@ -197,7 +197,7 @@ public class StarSmart : MonoBehaviour {
 
                             isCanceled = false;
 
-                            readythree = true;
+                            releaseReady = true;
 
                             cube.gameObject.SetActive(true);
 
@@ -225,7 +225,7 @@ public class StarSmart : MonoBehaviour {
 
                         case TouchPhase.Ended:
 
-                            if (!isCanceled && !paused && Time.timeScale > 0f && ready && readythree) {
+                            if (!isCanceled && !paused && Time.timeScale > 0f && ready && releaseReady) {
 
                                 cube.gameObject.SetActive(false);
 
@@ -871,18 +871,18 @@ public class StarSmart : MonoBehaviour {
 
     void isReady() {
 
-        readytwo = true;
+        inputReady = true;
 
         cube.gameObject.SetActive(true);
 
     }
 
     public void Pause() {
-        readythree = false;
+        releaseReady = false;
     }
 
     public void Unpause() {
-        readythree = true;
+        releaseReady = true;
     }
 
     void Disposable() {

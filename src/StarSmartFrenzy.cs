@@ -56,7 +56,7 @@ public class StarSmartFrenzy : MonoBehaviour
     Vector3[] pos;
 
     bool SC, AL;
-    bool ready, readytwo, readythree;
+    bool ready, inputReady, releaseReady;
 
     bool disposed;
 
@@ -105,7 +105,7 @@ public class StarSmartFrenzy : MonoBehaviour
 
     void Update()
     {
-        if (Input.touchCount >= 1 && !AL && readytwo)
+        if (Input.touchCount >= 1 && !AL && inputReady)
         {
             if (!isCanceled && Time.timeScale > 0 && !thrown)
             {
@@ -117,7 +117,7 @@ public class StarSmartFrenzy : MonoBehaviour
                         counter = 0;
                         touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                         counter++;
-                        readythree = true;
+                        releaseReady = true;
                         break;
 
                     case TouchPhase.Moved:
@@ -136,8 +136,8 @@ public class StarSmartFrenzy : MonoBehaviour
 
                     case TouchPhase.Ended:
                         // Needs more than 3 samples so that the start, middle and end points are
-                        // distinct. readythree blocks a touch that began before input was enabled.
-                        if (!isCanceled && counter > 3 && !paused && Time.timeScale > 0 && readythree)
+                        // distinct. releaseReady blocks a touch that began before input was enabled.
+                        if (!isCanceled && counter > 3 && !paused && Time.timeScale > 0 && releaseReady)
                         {
                             touchPos[counter] = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                             CalculateRoute();
@@ -162,7 +162,7 @@ public class StarSmartFrenzy : MonoBehaviour
             }
         }
 
-        else if (Input.touchCount >= 1 && AL && readytwo)
+        else if (Input.touchCount >= 1 && AL && inputReady)
         {
             Touch touch = Input.GetTouch(0);
             // Once it has moved, the aiming finger is followed into the left half too.
@@ -176,7 +176,7 @@ public class StarSmartFrenzy : MonoBehaviour
                         fingerOneBeg = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                         Fspin = Vector3.zero;
                         isCanceled = false;
-                        readythree = true;
+                        releaseReady = true;
                         cube.gameObject.SetActive(true);
                         break;
 
@@ -199,7 +199,7 @@ public class StarSmartFrenzy : MonoBehaviour
                         break;
 
                     case TouchPhase.Ended:
-                        if (!isCanceled && !paused && Time.timeScale > 0 && ready && readythree)
+                        if (!isCanceled && !paused && Time.timeScale > 0 && ready && releaseReady)
                         {
                             cube.gameObject.SetActive(false);
                             CalculateSpin();
@@ -833,7 +833,7 @@ public class StarSmartFrenzy : MonoBehaviour
 
     public void isReady()
     {
-        readytwo = true;
+        inputReady = true;
         cube.gameObject.SetActive(true);
     }
 }

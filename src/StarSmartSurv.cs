@@ -42,7 +42,7 @@ public class StarSmartSurv : MonoBehaviour {
 	private Vector3[] pos;
 
 	private bool SC, AL;
-	private bool ready,readytwo,readythree;
+	private bool ready,inputReady,releaseReady;
 	private bool disposed;
 
 	private int shuChoice;
@@ -79,8 +79,8 @@ public class StarSmartSurv : MonoBehaviour {
 	void Update () 
 	{
 		// Swipe mode: touch 0 is sampled into touchPos until release. Input is ignored for 0.3 s
-		// after Start, until isReady sets readytwo.
-		if (Input.touchCount >= 1 && !AL && readytwo) 
+		// after Start, until isReady sets inputReady.
+		if (Input.touchCount >= 1 && !AL && inputReady) 
 		{
 			if (!isCanceled && Time.timeScale > 0 && !thrown)
 			{
@@ -92,7 +92,7 @@ public class StarSmartSurv : MonoBehaviour {
 					counter = 0;
 					touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (tOne.position.x, tOne.position.y, 10f));
 					counter++;
-					readythree = true;
+					releaseReady = true;
 					break;
 				case TouchPhase.Moved:
 					touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (tOne.position.x, tOne.position.y, 10f));
@@ -105,7 +105,7 @@ public class StarSmartSurv : MonoBehaviour {
 				case TouchPhase.Ended:
 					// Needs more than three samples so that begin, midpoint and end are distinct
 					// slots.
-					if (!isCanceled && counter > 3 && !paused && Time.timeScale > 0 && readythree)
+					if (!isCanceled && counter > 3 && !paused && Time.timeScale > 0 && releaseReady)
 					{
 						touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (tOne.position.x, tOne.position.y, 10f));
 						CalculateRoute ();
@@ -123,7 +123,7 @@ public class StarSmartSurv : MonoBehaviour {
 				survGameController.StarSpawn ();
 			}	
 		}
-		else if (Input.touchCount >= 1 && AL && readytwo && !thrown)
+		else if (Input.touchCount >= 1 && AL && inputReady && !thrown)
 		{
 			Touch tOne = Input.GetTouch (0);
 			// Once it has moved, the aiming finger is followed into the left half too.
@@ -133,7 +133,7 @@ public class StarSmartSurv : MonoBehaviour {
 					fingerOneBeg = Camera.main.ScreenToWorldPoint (new Vector3 (tOne.position.x, tOne.position.y, 10f));
 					Fspin = Vector3.zero ;
 					isCanceled = false;
-					readythree = true;
+					releaseReady = true;
 					cube.gameObject.SetActive(true);
 					break;
 				case TouchPhase.Moved:
@@ -150,7 +150,7 @@ public class StarSmartSurv : MonoBehaviour {
 					ALProjectile ();
 					break;
 				case TouchPhase.Ended:
-					if (!isCanceled && !paused && Time.timeScale > 0 && ready && readythree)
+					if (!isCanceled && !paused && Time.timeScale > 0 && ready && releaseReady)
 					{	cube.gameObject.SetActive(false);					
 						CalculateSpin();
 					}
@@ -611,7 +611,7 @@ public class StarSmartSurv : MonoBehaviour {
 
 	private void isReady()
 	{
-		readytwo = true;
+		inputReady = true;
 		cube.gameObject.SetActive(true);
 	}
 }

@@ -9,7 +9,7 @@ public class StarSmartTut : MonoBehaviour {
 	SGCtut sgcTut;
 
 	//star propeties
-	bool isCanceled, paused, readytwo;
+	bool isCanceled, paused, inputReady;
 	Animator anim1;
 	
 	public Mesh[] ShuMesh;
@@ -44,7 +44,7 @@ public class StarSmartTut : MonoBehaviour {
 	public Sprite Dbl, OnenHlf, One;
 	public Image Notif;
 	public LineRenderer lr;
-	bool readythree;
+	bool releaseReady;
 
 	bool disposed;
 	//////////////////
@@ -83,7 +83,7 @@ public class StarSmartTut : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.touchCount >= 1 && AL == false && readytwo) {
+		if (Input.touchCount >= 1 && AL == false && inputReady) {
 			if (isCanceled == false && Time.timeScale > 0 && thrown == false) {
 				Touch touch = Input.GetTouch (0);
 				switch (touch.phase) {
@@ -91,7 +91,7 @@ public class StarSmartTut : MonoBehaviour {
 					counter = 0;
 					touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
 					counter++;
-					readythree = true;
+					releaseReady = true;
 					break;
 				case TouchPhase.Moved:
 					touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
@@ -108,7 +108,7 @@ public class StarSmartTut : MonoBehaviour {
 				case TouchPhase.Ended:
 					// A swipe needs more than three samples and must not have been cut short
 					// already; isCanceled is then cleared so the next touch starts fresh.
-					if (isCanceled == false && counter > 3 && paused == false && Time.timeScale > 0 && readythree) {
+					if (isCanceled == false && counter > 3 && paused == false && Time.timeScale > 0 && releaseReady) {
 						touchPos [counter] = Camera.main.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, 10.0f));
 						CalculateRoute ();
 						sgcTut.Situation ("End");
@@ -127,7 +127,7 @@ public class StarSmartTut : MonoBehaviour {
 				
 				
 			} 
-		} else if (Input.touchCount >= 1 && AL == true && readytwo) {
+		} else if (Input.touchCount >= 1 && AL == true && inputReady) {
 			Touch touch = Input.GetTouch (0);//create a new interation for ALinput;
 			
 			if (Time.timeScale > 0) {
@@ -142,7 +142,7 @@ public class StarSmartTut : MonoBehaviour {
 						isCanceled = false;
 
 						//READY
-						readythree = true;
+						releaseReady = true;
 						cube.gameObject.SetActive (true);
 						sgcTut.Situation ("Touch");
 
@@ -174,7 +174,7 @@ public class StarSmartTut : MonoBehaviour {
 
 					case TouchPhase.Ended:
 
-						if (isCanceled == false && paused == false && Time.timeScale > 0 && ready && readythree) {
+						if (isCanceled == false && paused == false && Time.timeScale > 0 && ready && releaseReady) {
 							cube.gameObject.SetActive (false);
 							CalculateSpin ();
 						} else {
@@ -549,7 +549,7 @@ public class StarSmartTut : MonoBehaviour {
 	}
 
 	public void isReady() {
-		readytwo = true;
+		inputReady = true;
 		cube.gameObject.SetActive (true);
 	}
 }
