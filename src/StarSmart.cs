@@ -64,7 +64,7 @@ public class StarSmart : MonoBehaviour {
     private bool burning;
     private bool doubled;
 
-    private Transform cube;
+    private Transform pred;
 
     private Vector3[] pos;
 
@@ -106,7 +106,7 @@ public class StarSmart : MonoBehaviour {
 
     	touchPos = new Vector2[300];
 
-        cube = transform.FindChild("Pred");
+        pred = transform.FindChild("Pred");
         
         SC = swipeGameController.CheckSC();
 
@@ -199,7 +199,7 @@ public class StarSmart : MonoBehaviour {
 
                             releaseReady = true;
 
-                            cube.gameObject.SetActive(true);
+                            pred.gameObject.SetActive(true);
 
                             break;
                         case TouchPhase.Moved:
@@ -227,7 +227,7 @@ public class StarSmart : MonoBehaviour {
 
                             if (!isCanceled && !paused && Time.timeScale > 0f && ready && releaseReady) {
 
-                                cube.gameObject.SetActive(false);
+                                pred.gameObject.SetActive(false);
 
                                 CalculateSpin();
 
@@ -321,12 +321,12 @@ public class StarSmart : MonoBehaviour {
             // physics ticks. pos is only filled by Projectile in swipe mode.
             if (c < 100 && !AL) {
 
-                cube.position = pos[c];
+                pred.position = pos[c];
 
                 c +=10;
             } else {
 
-                cube.gameObject.SetActive(false);
+                pred.gameObject.SetActive(false);
 
             }
 
@@ -762,24 +762,24 @@ public class StarSmart : MonoBehaviour {
     /// </summary>
     void Projectile() {
 
-        cube.localRotation = Quaternion.identity;
+        pred.localRotation = Quaternion.identity;
         
         pos = new Vector3[101];
 
-        cube.gameObject.SetActive(true);
+        pred.gameObject.SetActive(true);
 
-        Vector3 cPos = cube.position;
+        Vector3 cPos = pred.position;
 
         for (int i = 1; i < 100; i ++) {
 
             // Spin is multiplied by .02*i to approximate the velocity it adds over i steps of
             // force.
-            cube.localPosition += new Vector3((Fstart.x + Fspin.x * .02f * i) * .02f, (Fstart.y + Fspin.y * .02f * i) * .02f, fSpeed * .02f);
+            pred.localPosition += new Vector3((Fstart.x + Fspin.x * .02f * i) * .02f, (Fstart.y + Fspin.y * .02f * i) * .02f, fSpeed * .02f);
             
-            pos[i] = cube.position;
+            pos[i] = pred.position;
         }
 
-        cube.position = cPos;
+        pred.position = cPos;
 
     }
 
@@ -789,19 +789,19 @@ public class StarSmart : MonoBehaviour {
     /// </summary>
     void ALProjectile() {
 
-        cube.localRotation = Quaternion.identity;
+        pred.localRotation = Quaternion.identity;
 
         pos = new Vector3[37];
 
-        cube.gameObject.SetActive(true);
+        pred.gameObject.SetActive(true);
 
-        Vector3 cPos = cube.position;
+        Vector3 cPos = pred.position;
 
         for (int i = 1; i < 36; i ++) {
 
-            cube.localPosition += new Vector3((Fstart.x + Fspin.x * .02f * i) * .02f, (Fstart.y + Fspin.y * .02f * i) * .02f, fSpeed * .02f);
+            pred.localPosition += new Vector3((Fstart.x + Fspin.x * .02f * i) * .02f, (Fstart.y + Fspin.y * .02f * i) * .02f, fSpeed * .02f);
             
-            pos[i] = cube.position;
+            pos[i] = pred.position;
         }
 
         lr.SetVertexCount(7);
@@ -810,7 +810,7 @@ public class StarSmart : MonoBehaviour {
             lr.SetPosition(i-1, pos[i*5]);
         }
 
-        cube.position = cPos;
+        pred.position = cPos;
 
     }
 
@@ -873,7 +873,7 @@ public class StarSmart : MonoBehaviour {
 
         inputReady = true;
 
-        cube.gameObject.SetActive(true);
+        pred.gameObject.SetActive(true);
 
     }
 

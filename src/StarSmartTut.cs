@@ -33,7 +33,7 @@ public class StarSmartTut : MonoBehaviour {
 	bool thrown, moved, changed, hit;
 
 	//Projectile vars
-	Transform cube;
+	Transform pred;
 	Vector3[] pos;
 	float d;
 	
@@ -68,7 +68,7 @@ public class StarSmartTut : MonoBehaviour {
 		anim1.Play ("Idle");
 
 		touchPos = new Vector2[301];
-		cube = transform.FindChild ("Pred");
+		pred = transform.FindChild ("Pred");
 		
 		SC = sgcTut.CheckSC ();
 		// d is the sum of the star's starting coordinates, used as its reference value in
@@ -143,7 +143,7 @@ public class StarSmartTut : MonoBehaviour {
 
 						//READY
 						releaseReady = true;
-						cube.gameObject.SetActive (true);
+						pred.gameObject.SetActive (true);
 						sgcTut.Situation ("Touch");
 
 							
@@ -175,7 +175,7 @@ public class StarSmartTut : MonoBehaviour {
 					case TouchPhase.Ended:
 
 						if (isCanceled == false && paused == false && Time.timeScale > 0 && ready && releaseReady) {
-							cube.gameObject.SetActive (false);
+							pred.gameObject.SetActive (false);
 							CalculateSpin ();
 						} else {
 							isCanceled = false;
@@ -253,10 +253,10 @@ public class StarSmartTut : MonoBehaviour {
 			// The prediction marker steps through every tenth stored point, reaching index 90,
 			// then hides; in aim mode it hides at once.
 			if (c < 100 && !AL) {
-				cube.position = pos [c];
+				pred.position = pos [c];
 				c += 10;
 			} else {
-				cube.gameObject.SetActive (false);
+				pred.gameObject.SetActive (false);
 			}
 			Star.AddRelativeForce (Fspin, ForceMode.Force);
 			
@@ -478,30 +478,30 @@ public class StarSmartTut : MonoBehaviour {
 	/// points, then puts the marker back.
 	/// </summary>
 	void Projectile() {
-		cube.localRotation = Quaternion.identity;
+		pred.localRotation = Quaternion.identity;
 		
 		pos = new Vector3[101];
-		cube.gameObject.SetActive (true);
-		Vector3 start = cube.position;
+		pred.gameObject.SetActive (true);
+		Vector3 start = pred.position;
 		
 		for (int i = 1; i < 100; i++) {
-			cube.localPosition = cube.localPosition + new Vector3 ((Fstart.x+ Fspin.x * .02f*i) * .02f, (Fstart.y + Fspin.y * .02f*i)*.02f, fSpeed * .02f);
-			pos [i] = cube.position;
+			pred.localPosition = pred.localPosition + new Vector3 ((Fstart.x+ Fspin.x * .02f*i) * .02f, (Fstart.y + Fspin.y * .02f*i)*.02f, fSpeed * .02f);
+			pos [i] = pred.position;
 			
 		}
-		cube.position = start;
+		pred.position = start;
 	}
 
 	void ALProjectile() {
-		cube.localRotation = Quaternion.identity;
+		pred.localRotation = Quaternion.identity;
 		
 		pos = new Vector3[37];
-		cube.gameObject.SetActive (true);
-		Vector3 start = cube.position;
+		pred.gameObject.SetActive (true);
+		Vector3 start = pred.position;
 		
 		for (int i = 1; i < 36; i++) {
-			cube.localPosition = cube.localPosition + new Vector3 ((Fstart.x+ Fspin.x * .02f*i) * .02f, (Fstart.y + Fspin.y * .02f*i)*.02f, fSpeed * .02f);
-			pos [i] = cube.position;
+			pred.localPosition = pred.localPosition + new Vector3 ((Fstart.x+ Fspin.x * .02f*i) * .02f, (Fstart.y + Fspin.y * .02f*i)*.02f, fSpeed * .02f);
+			pos [i] = pred.position;
 			
 			
 		}
@@ -513,7 +513,7 @@ public class StarSmartTut : MonoBehaviour {
 			lr.SetPosition (i - 1, pos [i * 5]);
 		}
 		
-		cube.position = start;
+		pred.position = start;
 	}
 
 	public void correctT(string s, float m){
@@ -550,6 +550,6 @@ public class StarSmartTut : MonoBehaviour {
 
 	public void isReady() {
 		inputReady = true;
-		cube.gameObject.SetActive (true);
+		pred.gameObject.SetActive (true);
 	}
 }
