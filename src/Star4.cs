@@ -26,7 +26,7 @@ public class Star4 : MonoBehaviour
     string spinFactorTXT;
     public Sprite Dbl, OnenHlf, One;
     public  Image Notif;
-    int counter, cc;
+    int counter, midIndex;
     bool thrown, moved=false, changed = false, hit =false;
     bool burning = false, doubled = false;
 
@@ -137,15 +137,15 @@ public class Star4 : MonoBehaviour
 		// Middle sample index. For example, 7 samples gives index 3, and 8 samples gives index 4.
 		if((counter % 2) ==1)		//If counter is odd number, take (counter-1)/2 as middle point
 		{
-			cc = (counter-1)/2;
+			midIndex = (counter-1)/2;
 		}
 		else						//If counter is even number, take (counter) /2 as middle point
 		{
-			cc = counter/2;
+			midIndex = counter/2;
 		}
 		Debug.Log(counter);
 		begining = touchPos[0];
-		midPoint = touchPos[cc];
+		midPoint = touchPos[midIndex];
 		ending = touchPos[counter];
 		// The throw direction comes from the first half of the swipe only, and forward speed is
 		// fixed. For example, a start of (0,0), a middle of (1,2) and Ffactor 0.2 give (0.2, 0.4,

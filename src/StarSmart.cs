@@ -42,7 +42,7 @@ public class StarSmart : MonoBehaviour {
     public float yspin;
     public float Ffactor;
 	private float result = 10f;
-	private int c = 1;
+	private int pathIndex = 1;
     public float distance;
 	private float fSpeed;
 
@@ -55,7 +55,7 @@ public class StarSmart : MonoBehaviour {
     private bool secondFinger = true;
 
     private int counter;
-	private int cc;
+	private int midIndex;
 
     private bool thrown;
     private bool moved;
@@ -68,7 +68,7 @@ public class StarSmart : MonoBehaviour {
 
     private Vector3[] pos;
 
-    private float d;
+    private float positionSum;
     private bool SC;
 
     private bool AL;
@@ -110,9 +110,9 @@ public class StarSmart : MonoBehaviour {
         
         SC = swipeGameController.CheckSC();
 
-        // d is the sum of the coordinates, not a distance. correctT compares it against the m
-        // value it receives.
-        d = transform.position.x + transform.position.y + transform.position.z;
+        // positionSum is the sum of the coordinates, not a distance. correctT compares it against
+        // the targetSum it receives.
+        positionSum = transform.position.x + transform.position.y + transform.position.z;
 
         AL = SaveLoad.isALenabled();
 
@@ -157,7 +157,7 @@ public class StarSmart : MonoBehaviour {
 
     				case TouchPhase.Ended:
 
-                        // Needs more than three samples so cc and the ending index point at
+                        // Needs more than three samples so midIndex and the ending index point at
                         // distinct samples. releaseReady blocks a release whose touch began while
                         // paused.
                         if (!isCanceled && counter > 3  && !paused && Time.timeScale > 0f && releaseReady) {
@@ -319,11 +319,11 @@ public class StarSmart : MonoBehaviour {
             
             // Walks the preview marker along the predicted points every tenth index up to 90 on
             // physics ticks. pos is only filled by Projectile in swipe mode.
-            if (c < 100 && !AL) {
+            if (pathIndex < 100 && !AL) {
 
-                pred.position = pos[c];
+                pred.position = pos[pathIndex];
 
-                c +=10;
+                pathIndex +=10;
             } else {
 
                 pred.gameObject.SetActive(false);
@@ -371,13 +371,13 @@ public class StarSmart : MonoBehaviour {
 
         // find appropriate point along route so Ff and Fs are always closely correlated regardless of number of frames per second movement of screen  
 		if (counter % 2 == 1) {
-			cc = (counter - 1) / 2;
+			midIndex = (counter - 1) / 2;
 		} else {
-			cc = counter /2;
+			midIndex = counter /2;
 		}
 
 		begining = touchPos[0];
-		midPoint = touchPos[cc];
+		midPoint = touchPos[midIndex];
 		ending = touchPos[counter];
 
 		Fstart = new Vector3((midPoint.x - begining.x) * Ffactor, (midPoint.y - begining.y) * Ffactor, fSpeed);
@@ -815,39 +815,39 @@ public class StarSmart : MonoBehaviour {
     }
 
     /// <summary>
-    /// With SC on, the spin is nudged toward the named side by 27, adjusted by 5% of (m - d).
+    /// With SC on, the spin is nudged toward the named side by 27, adjusted by 5% of (targetSum - positionSum).
     /// Unknown direction strings change nothing.
     /// </summary>
-    public void correctT(string s, float m) {
+    public void correctT(string side, float targetSum) {
 
         if (SC) {
-            Debug.Log("target magnitude = " + m);
-            Debug.Log("star magnitude = " + d);
+            Debug.Log("target magnitude = " + targetSum);
+            Debug.Log("star magnitude = " + positionSum);
             Debug.Log(Fspin);
 
-            switch (s) {
+            switch (side) {
 
                 case "Right":
 
-                    Fspin.x += -27 + (m - d) * .05f ; 
+                    Fspin.x += -27 + (targetSum - positionSum) * .05f ; 
 
                     break;
 
                 case "Left":
 
-                    Fspin.x += 27 - (m - d) * .05f;
+                    Fspin.x += 27 - (targetSum - positionSum) * .05f;
 
                     break;
 
                 case "Up":
 
-                    Fspin.y += -27 + (m - d) * .05f;
+                    Fspin.y += -27 + (targetSum - positionSum) * .05f;
 
                     break;
 
                 case "Down":
 
-                    Fspin.y += 27 - (m - d) * .05f;
+                    Fspin.y += 27 - (targetSum - positionSum) * .05f;
 
                     break;
             }

@@ -10,7 +10,7 @@ public class StarSmartFrenzy : MonoBehaviour
     public float Ffactor = 0.2f;
     public float distance = 100.0f;
     float result = 10.0f;
-    int c = 10;
+    int pathIndex = 10;
 
     private bool isCanceled;
     private bool paused;
@@ -49,7 +49,7 @@ public class StarSmartFrenzy : MonoBehaviour
 
     public LineRenderer lr;
     
-    int counter, cc;
+    int counter, midIndex;
     bool thrown, moved, changed, hit, burning, doubled, Extra;
 
     Transform cube;
@@ -284,10 +284,10 @@ public class StarSmartFrenzy : MonoBehaviour
             // Walks the preview cube along the precomputed path in steps of 10: pos[10] through
             // pos[90], nine fixed steps. In the two-finger mode pos has only 37 entries, so this
             // is skipped.
-            if (c < 100 && !AL)
+            if (pathIndex < 100 && !AL)
             {
-                cube.position = pos[c];
-                c += 10;
+                cube.position = pos[pathIndex];
+                pathIndex += 10;
             }
             else
             {
@@ -329,22 +329,23 @@ public class StarSmartFrenzy : MonoBehaviour
     }
 
     /// <summary>
-    /// Splits the recorded swipe at its middle sample so the throw can be read as two halves. cc is
-    /// counter halved and rounded down: counter 7 gives cc 3, counter 8 gives cc 4.
+    /// Splits the recorded swipe at its middle sample so the throw can be read as two halves.
+    /// midIndex is counter halved and rounded down: counter 7 gives midIndex 3, counter 8 gives
+    /// midIndex 4.
     /// </summary>
     void CalculateRoute()
     {
         if (counter % 2 == 1)
         {
-            cc = (counter - 1) / 2;
+            midIndex = (counter - 1) / 2;
         }
         else
         {
-            cc = counter / 2;
+            midIndex = counter / 2;
         }
 
         begining = touchPos[0];
-        midPoint = touchPos[cc];
+        midPoint = touchPos[midIndex];
         ending = touchPos[counter];
 
         // The first half of the swipe sets the aim, scaled by Ffactor; forward speed is always
@@ -793,28 +794,28 @@ public class StarSmartFrenzy : MonoBehaviour
         cube.position = initialPos;
     }
 
-    public void correctT(string s, float d)
+    public void correctT(string side, float targetZ)
     {
         if (SC)
         {
-            switch (s)
+            switch (side)
             {
                 case "Right":
-                    // Corrections are 27 minus a fifth of d, so they shrink as d grows and reach
-                    // zero at d = 135. They apply only when SC was enabled in the save.
-                    Fspin.x += (-27f + (d * .2f));
+                    // Corrections are 27 minus a fifth of targetZ, so they shrink as targetZ grows
+                    // and reach zero at targetZ = 135. They apply only when SC was enabled in the save.
+                    Fspin.x += (-27f + (targetZ * .2f));
                     break;
 
                 case "Left":
-                    Fspin.x += (27f - (d * .2f));
+                    Fspin.x += (27f - (targetZ * .2f));
                     break;
 
                 case "Up":
-                    Fspin.y += (-27f + (d * .2f));
+                    Fspin.y += (-27f + (targetZ * .2f));
                     break;
 
                 case "Down":
-                    Fspin.y += (27f - (d * .2f));
+                    Fspin.y += (27f - (targetZ * .2f));
                     break;
             }
         }     

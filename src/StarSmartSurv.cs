@@ -26,7 +26,7 @@ public class StarSmartSurv : MonoBehaviour {
 	private Vector2 begining,midPoint,ending;
 
 	private Vector3 fingerOne,fingerOneBeg,fingerTwo,fingerTwoBeg,Fstart,Fspin;
-	private int c = 10,counter,cc;
+	private int pathIndex = 10,counter,midIndex;
 	private float spinBonusFactor,spinBonus,fSpeed;
 	private string spinFactorTXT;
 
@@ -214,9 +214,9 @@ public class StarSmartSurv : MonoBehaviour {
 		if (thrown && !paused) {
 			// Swipe mode only: the guide cube replays the precomputed path, using pos[10] to
 			// pos[90] in steps of 10, once per physics step.
-			if (c < 100 && !AL) {
-				cube.position = pos [c]; 
-				c += 10;
+			if (pathIndex < 100 && !AL) {
+				cube.position = pos [pathIndex]; 
+				pathIndex += 10;
 			} 
 			else {
 				cube.gameObject.SetActive(false);
@@ -247,15 +247,15 @@ public class StarSmartSurv : MonoBehaviour {
 	//----------------SWIPING METHOD BEGIN-------------
 	private void CalculateRoute()
 	{
-		// cc is the midpoint sample: counter 7 gives 3, and counter 8 gives 4.
+		// midIndex is the midpoint sample: counter 7 gives 3, and counter 8 gives 4.
 		if (counter % 2 == 1) {
-			cc = (counter - 1) / 2;
+			midIndex = (counter - 1) / 2;
 		} else {
-			cc = counter / 2;
+			midIndex = counter / 2;
 		}
 		
 		begining = touchPos [0];
-		midPoint = touchPos [cc];
+		midPoint = touchPos [midIndex];
 		ending = touchPos [counter];
 
 		// The launch direction comes only from the first half of the swipe. The curve of the
@@ -574,23 +574,23 @@ public class StarSmartSurv : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Steering correction is applied only when SC is enabled. The 27 push shrinks by d * 0.2 and
-	/// vanishes at d = 135.
+	/// Steering correction is applied only when SC is enabled. The 27 push shrinks by targetZ * 0.2
+	/// and vanishes at targetZ = 135.
 	/// </summary>
-	public void correctT(string s, float d){
+	public void correctT(string side, float targetZ){
 		if (SC) {
-			switch (s) {
+			switch (side) {
 			case "Right":
-				Fspin.x += -27f + (d * 0.2f);
+				Fspin.x += -27f + (targetZ * 0.2f);
 				break;
 			case "Left":
-				Fspin.x += 27f - (d * 0.2f);
+				Fspin.x += 27f - (targetZ * 0.2f);
 				break;
 			case "Up":
-				Fspin.y += -27f + (d * 0.2f);
+				Fspin.y += -27f + (targetZ * 0.2f);
 				break;
 			case "Down":
-				Fspin.y += 27f - (d * 0.2f);
+				Fspin.y += 27f - (targetZ * 0.2f);
 				break;
 			default:
 				break;

@@ -29,13 +29,13 @@ public class StarSmartTut : MonoBehaviour {
 	public float distance;
 
 	float fSpeed;
-	int counter, c = 1, cc;
+	int counter, pathIndex = 1, midIndex;
 	bool thrown, moved, changed, hit;
 
 	//Projectile vars
 	Transform pred;
 	Vector3[] pos;
-	float d;
+	float positionSum;
 	
 	bool SC, AL;
 	
@@ -71,9 +71,9 @@ public class StarSmartTut : MonoBehaviour {
 		pred = transform.FindChild ("Pred");
 		
 		SC = sgcTut.CheckSC ();
-		// d is the sum of the star's starting coordinates, used as its reference value in
-		// correctT.
-		d = transform.position.x + transform.position.y + transform.position.z;
+		// positionSum is the sum of the star's starting coordinates, used as its reference value
+		// in correctT.
+		positionSum = transform.position.x + transform.position.y + transform.position.z;
 		AL = SaveLoad.isALenabled ();
 		fSpeed = 120f;
 		disposed = false;
@@ -252,9 +252,9 @@ public class StarSmartTut : MonoBehaviour {
 		if (thrown && !paused) {
 			// The prediction marker steps through every tenth stored point, reaching index 90,
 			// then hides; in aim mode it hides at once.
-			if (c < 100 && !AL) {
-				pred.position = pos [c];
-				c += 10;
+			if (pathIndex < 100 && !AL) {
+				pred.position = pos [pathIndex];
+				pathIndex += 10;
 			} else {
 				pred.gameObject.SetActive (false);
 			}
@@ -271,19 +271,19 @@ public class StarSmartTut : MonoBehaviour {
 	}
 
 	void CalculateRoute() {
-		// cc is the middle sample index: 7 samples after Began gives counter 7, so cc is 3; 8
-		// gives cc 4.
+		// midIndex is the middle sample index: 7 samples after Began gives counter 7, so midIndex
+		// is 3; 8 gives midIndex 4.
 		if (counter % 2 == 1) {
-			cc = (counter - 1) / 2;
+			midIndex = (counter - 1) / 2;
 		} else {
-			cc = counter/ 2;//cc will be the index of the middle of the array counter will be the end of the array regardless how many points ar recorded.
+			midIndex = counter/ 2;//midIndex will be the index of the middle of the array counter will be the end of the array regardless how many points ar recorded.
 		}
 		
 		
 		
-		//0 = start cc the middle and counter will be the end, thus these points relate to where the finger was at a given time from start to end.
+		//0 = start midIndex the middle and counter will be the end, thus these points relate to where the finger was at a given time from start to end.
 		begining = touchPos [0];
-		midPoint = touchPos [cc];
+		midPoint = touchPos [midIndex];
 		ending = touchPos [counter];
 		
 		// Launch aim comes from the first half of the swipe only, beginning to midpoint, scaled by
@@ -516,26 +516,26 @@ public class StarSmartTut : MonoBehaviour {
 		pred.position = start;
 	}
 
-	public void correctT(string s, float m){
+	public void correctT(string side, float targetSum){
 		if (SC) {
-			Debug.Log ("target magnitude = " + m);
-			Debug.Log ("star magnitude = " + d);
+			Debug.Log ("target magnitude = " + targetSum);
+			Debug.Log ("star magnitude = " + positionSum);
 			Debug.Log (Fspin);
 
-			switch (s) {//figure out which direction is needed to adjust the spin then adjust correctly
+			switch (side) {//figure out which direction is needed to adjust the spin then adjust correctly
 			case "Right":
-				// Each correction adds a fixed 27 minus 5% of the gap between target value m and
-				// the star's d; with m - d = 40 Right adds -25 to spin x.
-				Fspin.x += -27f + ((m - d) * .05f);
+				// Each correction adds a fixed 27 minus 5% of the gap between targetSum and the
+				// star's positionSum; with a gap of 40 Right adds -25 to spin x.
+				Fspin.x += -27f + ((targetSum - positionSum) * .05f);
 				break;
 			case "Left":
-				Fspin.x += 27f - ((m - d) * .05f);
+				Fspin.x += 27f - ((targetSum - positionSum) * .05f);
 				break;
 			case "Up":
-				Fspin.y += -27f + ((m - d) * .05f);
+				Fspin.y += -27f + ((targetSum - positionSum) * .05f);
 				break;
 			case "Down":
-				Fspin.y += 27f - ((m - d) * .05f);
+				Fspin.y += 27f - ((targetSum - positionSum) * .05f);
 				break;
 			}
 			Debug.Log (Fspin);

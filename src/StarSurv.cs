@@ -46,7 +46,7 @@ public class StarSurv: MonoBehaviour {
 	public Image NotifTwo;
 
     private int counter;
-    private int cc;
+    private int midIndex;
     private bool thrown,
     moved,
     changed,
@@ -160,14 +160,14 @@ public class StarSurv: MonoBehaviour {
 	void CalculateRoute(){
 		// Midpoint index is counter/2 rounded down, e.g. 7 gives 3 and 8 gives 4.
 		if (counter % 2 == 1) {
-			cc = (counter - 1) / 2;
+			midIndex = (counter - 1) / 2;
 		} else {
-			cc = counter / 2;
+			midIndex = counter / 2;
 		}
 
 		Debug.Log (counter);
 		begining = touchPos [0];
-		midPoint = touchPos [cc];
+		midPoint = touchPos [midIndex];
 		// touchPos[counter] is the last sample written: Ended stores it there without
 		// incrementing.
 		ending = touchPos [counter];

@@ -11,7 +11,7 @@ public class Target : MonoBehaviour {
     private int hit = 1;
     private float dis;
 	public Text distance;
-	private float d;
+	private float positionSum;
 	private float dist;
 	public Texture green;
 	public AudioClip Sploosh;
@@ -28,8 +28,8 @@ public class Target : MonoBehaviour {
 		}
 		model = transform.GetChild(0);
         dis = swipeGameController.transform.position.z;
-		// d is a coordinate sum passed to correctT as this target's key.
-		d = transform.position.x + transform.position.y + transform.position.z;
+		// positionSum is a coordinate sum passed to correctT as this target's key.
+		positionSum = transform.position.x + transform.position.y + transform.position.z;
 	}
 
 	void FixedUpdate () {
@@ -46,16 +46,16 @@ public class Target : MonoBehaviour {
 			// A predictor more than 8 units off-centre on an axis triggers a correction; diagonal
 			// misses send two.
 			if (other.transform.position.x >transform.position.x + 8F){
-				star.correctT("Right", d);
+				star.correctT("Right", positionSum);
 			}
 			if (other.transform.position.x < transform.position.x - 8F){
-				star.correctT("Left", d);
+				star.correctT("Left", positionSum);
 			}
 			if (other.transform.position.y > transform.position.y + 8F){
-				star.correctT("Up", d);
+				star.correctT("Up", positionSum);
 			}
 			if (other.transform.position.y < transform.position.y - 8F){
-				star.correctT("Down", d);
+				star.correctT("Down", positionSum);
 			}
 			other.gameObject.SetActive(false);
 		} else if (other.name == "Water"){

@@ -9,7 +9,7 @@ public class TargetTut : MonoBehaviour {
 	private Transform model;
 	private float dis;
 	public Text distance;
-	private float d;
+	private float positionSum;
 	private float dist;
 	public Texture green;
 	private int hit = 1;
@@ -27,7 +27,7 @@ public class TargetTut : MonoBehaviour {
 		model = transform.GetChild(0);
 		dis = sgcTut.transform.position.z;
 		// Key passed to correctT so the predictor knows which target asked.
-		d = transform.position.x + transform.position.y + transform.position.z;
+		positionSum = transform.position.x + transform.position.y + transform.position.z;
 	}
 
 	void FixedUpdate () {
@@ -41,16 +41,16 @@ public class TargetTut : MonoBehaviour {
 			Debug.Log (other.transform.localPosition);
 			StarSmartTut star = other.GetComponentInParent<StarSmartTut>();
 			if (other.transform.position.x >transform.position.x + 9F){
-				star.correctT("Right", d);
+				star.correctT("Right", positionSum);
 			}
 			if (other.transform.position.x < transform.position.x - 9F){
-				star.correctT("Left", d);
+				star.correctT("Left", positionSum);
 			}
 			if (other.transform.position.y > transform.position.y + 9F){
-				star.correctT("Up", d);
+				star.correctT("Up", positionSum);
 			}
 			if (other.transform.position.y < transform.position.y - 9F){
-				star.correctT("Down", d);
+				star.correctT("Down", positionSum);
 			}
 			other.gameObject.SetActive(false);
 		}
