@@ -9,10 +9,10 @@ public class Target : MonoBehaviour {
 	private SwipeGameController swipeGameController;
 	private Transform model;
     private int hit = 1;
-    private float dis;
+    private float originZ;
 	public Text distance;
 	private float positionSum;
-	private float dist;
+	private float targetZ;
 	public Texture green;
 	public AudioClip Sploosh;
 	// Use this for initialization
@@ -27,15 +27,15 @@ public class Target : MonoBehaviour {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 		model = transform.GetChild(0);
-        dis = swipeGameController.transform.position.z;
+        originZ = swipeGameController.transform.position.z;
 		// positionSum is a coordinate sum passed to correctT as this target's key.
 		positionSum = transform.position.x + transform.position.y + transform.position.z;
 	}
 
 	void FixedUpdate () {
-		dist = transform.position.z;
+		targetZ = transform.position.z;
 		// Distance is in tenths of world units along z: 250 units away reads 25m.
-		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
+		distance.text = Mathf.RoundToInt((targetZ - originZ)/10) + "m";
 	}
 
 	void OnTriggerEnter(Collider other){

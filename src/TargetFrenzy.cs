@@ -9,8 +9,8 @@ public class TargetFrenzy : MonoBehaviour {
 	private Transform model;
 	public Text distance;
 	public Text timeCounter;
-	private float dis;
-	private float dist;
+	private float originZ;
+	private float targetZ;
 	public Texture green;
 	private float timeLeft;
 	// Use this for initialization
@@ -25,11 +25,11 @@ public class TargetFrenzy : MonoBehaviour {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 		model = transform.GetChild(0);
-		dist = transform.position.z;
-		dis = survGameController.spawnPosition.z;
+		targetZ = transform.position.z;
+		originZ = survGameController.spawnPosition.z;
 		// Distance is measured once from the spawn point, since this target is not expected to
 		// move.
-		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
+		distance.text = Mathf.RoundToInt((targetZ - originZ)/10) + "m";
 		timeLeft = 5f;
 	}
 

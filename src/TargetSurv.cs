@@ -9,7 +9,7 @@ public class TargetSurv : MonoBehaviour {
 	private Transform model;
 	public Text distance;
 	public Text timeCounter;
-	private float dist;
+	private float targetZ;
 	public Texture green;
 
 	void Start () {
@@ -23,9 +23,9 @@ public class TargetSurv : MonoBehaviour {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 		model = transform.GetChild(0);
-		dist = transform.position.z;
-		float dis = survGameController.spawnPosition.z;
-		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
+		targetZ = transform.position.z;
+		float originZ = survGameController.spawnPosition.z;
+		distance.text = Mathf.RoundToInt((targetZ - originZ)/10) + "m";
 
 	}
 	/// <summary>

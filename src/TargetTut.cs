@@ -7,10 +7,10 @@ using UnityEngine.UI;
 public class TargetTut : MonoBehaviour {
 	private SGCtut sgcTut;
 	private Transform model;
-	private float dis;
+	private float originZ;
 	public Text distance;
 	private float positionSum;
-	private float dist;
+	private float targetZ;
 	public Texture green;
 	private int hit = 1;
 	// Use this for initialization
@@ -25,14 +25,14 @@ public class TargetTut : MonoBehaviour {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 		model = transform.GetChild(0);
-		dis = sgcTut.transform.position.z;
+		originZ = sgcTut.transform.position.z;
 		// Key passed to correctT so the predictor knows which target asked.
 		positionSum = transform.position.x + transform.position.y + transform.position.z;
 	}
 
 	void FixedUpdate () {
-		dist = transform.position.z;
-		distance.text = Mathf.RoundToInt((dist - dis)/10) + "m";
+		targetZ = transform.position.z;
+		distance.text = Mathf.RoundToInt((targetZ - originZ)/10) + "m";
 	}
 
 	void OnTriggerEnter(Collider other){
