@@ -11,11 +11,11 @@ public class PlayMenu : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject cameraX = GameObject.FindWithTag ("MainCamera");
-		if (cameraX != null) {
-			swipeGameController = cameraX.GetComponent<SwipeGameController>();
+		GameObject camera = GameObject.FindWithTag ("MainCamera");
+		if (camera != null) {
+			swipeGameController = camera.GetComponent<SwipeGameController>();
 		}
-		if (cameraX == null) {
+		if (camera == null) {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 	}

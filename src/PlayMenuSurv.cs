@@ -10,11 +10,11 @@ public class PlayMenuSurv : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject cameraX = GameObject.FindWithTag ("MainCamera");
-		if (cameraX != null) {
-			survGameController = cameraX.GetComponent<SurvGameController>();
+		GameObject camera = GameObject.FindWithTag ("MainCamera");
+		if (camera != null) {
+			survGameController = camera.GetComponent<SurvGameController>();
 		}
-		if (cameraX == null) {
+		if (camera == null) {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 	}

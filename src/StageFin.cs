@@ -16,9 +16,9 @@ public class StageFin : MonoBehaviour {
 
 	void Start()
 	{
-		GameObject cameraX = GameObject.FindWithTag ("MainCamera");
-		if (cameraX != null) {
-			sgc = cameraX.GetComponent<SwipeGameController>();
+		GameObject camera = GameObject.FindWithTag ("MainCamera");
+		if (camera != null) {
+			sgc = camera.GetComponent<SwipeGameController>();
 			// Any value outside 0 to 3 leaves the sprite unchanged.
 			switch(sgc.GetGoldenStars())
 			{
@@ -32,7 +32,7 @@ public class StageFin : MonoBehaviour {
 				break;
 			}
 		}
-		if (cameraX == null) {
+		if (camera == null) {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 	}

@@ -10,11 +10,11 @@ public class StageLost : MonoBehaviour {
 
 	void Start()
 	{
-		GameObject cameraX = GameObject.FindWithTag ("MainCamera");
-		if (cameraX != null) {
-			sgc = cameraX.GetComponent<SwipeGameController>();
+		GameObject camera = GameObject.FindWithTag ("MainCamera");
+		if (camera != null) {
+			sgc = camera.GetComponent<SwipeGameController>();
 		}
-		if (cameraX == null) {
+		if (camera == null) {
 			Debug.Log ("Cannot find 'MainCamera' script");
 		}
 	}
